@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ClassOtherEvent {
+	public bool activate = false;
+	public int @event = 0;
+}

@@ -1,0 +1,631 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class sc_car2 : MonoBehaviour
+{
+	public Transform wheelFR;
+
+	public Transform wheelFL;
+
+	public Transform wheelBR;
+
+	public Transform wheelBL;
+
+	public Transform carSteer;
+
+	public AudioSource sound_engine;
+
+	public AudioSource audio_skid;
+
+	public AudioClip sound_engine_start;
+
+	public AudioClip sound_engine_stop;
+
+	public AudioClip sound_gear;
+
+	public Transform[] color_detal;
+
+	private Transform body;
+
+	private Transform controller;
+
+	private sc_vehicle vehicle_sc;
+
+	private sc_game game_sc;
+
+	public bool engine_start;
+
+	public float real_torque;
+
+	public float suspensionDistance = 0.5f;
+
+	public float springs = 7000f;
+
+	public float dampers = 10f;
+
+	public bool AutomaticWheelRadius = true;
+
+	public float wheelRadius = 0.25f;
+
+	public float torque = 100f;
+
+	public float brakeTorque = 1000f;
+
+	public float wheelWeight = 3f;
+
+	public Vector3 shiftCentre = new Vector3(0f, -0.8f, 0f);
+
+	public float maxSteerAngle = 25f;
+
+	public JWheelDrive wheelDrive = JWheelDrive.Front;
+
+	public float shiftDownRPM = 1500f;
+
+	public float shiftUpRPM = 4000f;
+
+	public float idleRPM = 700f;
+
+	public float stiffness = 0.1f;
+
+	public float[] gears;
+
+	public bool automatic = true;
+
+	public float[] efficiencyTable;
+
+	public float efficiencyTableStep = 250f;
+
+	private float shiftDelay;
+
+	public int currentGear = 1;
+
+	public float motorRPM;
+
+	public float speed;
+
+	private float wantedRPM;
+
+	private float curRotation;
+
+	private float brackF;
+
+	private float temp_steer;
+
+	public WheelData1[] wheels;
+
+	public virtual void Update()
+	{
+		if (Input.GetKey(KeyCode.W))
+		{
+			Debug.Log("LOL");
+			wheels[2].col.motorTorque = 10f;
+			wheels[3].col.motorTorque = 10f;
+		}
+		// Once the start clip finishes, the looping running sound takes over and the engine counts
+		// as working.
+		if (engine_start && !sound_engine.isPlaying)
+		{
+			sound_engine.clip = sound_gear;
+			sound_engine.loop = true;
+			sound_engine.Play();
+			vehicle_sc.engine_work = true;
+			engine_start = false;
+		}
+		SkidAudio(wheels[0].col);
+		// Velocity in m/s times 3.6 gives km/h. Every speed threshold here is in km/h.
+		speed = GetComponent<Rigidbody>().velocity.magnitude * 3.6f;
+	}
+
+	public virtual void OnCollisionEnter(Collision collision)
+	{
+		// A relative speed above 10 m/s (sqrMagnitude 100) triggers this. It applies only when a
+		// cop car with a cop driver hits a car driven by the player who is not already marked in
+		// danger.
+		if (!(collision.relativeVelocity.sqrMagnitude <= 100f) && (bool)(sc_car_cop)GetComponent(typeof(sc_car_cop)) && (bool)vehicle_sc.place[0].man && (bool)((sc_man)vehicle_sc.place[0].man.GetComponent(typeof(sc_man))).cop && (bool)(sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle)) && (bool)((sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle))).place[0].man && (bool)((sc_man)((sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle))).place[0].man.GetComponent(typeof(sc_man))).player && !((sc_man)((sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle))).place[0].man.GetComponent(typeof(sc_man))).danger)
+		{
+			((sc_man)((sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle))).place[0].man.GetComponent(typeof(sc_man))).Danger();
+		}
+		Hit(collision);
+	}
+
+	public virtual void OnCollisionStay(Collision collision)
+	{
+		// No contacts, or touching something tagged "man", restores the normal spin limit and
+		// skips the push-down.
+		if (collision.contacts.Length <= 0 || !(collision.transform.tag != "man") || !(collision.transform.root.tag != "man"))
+		{
+			GetComponent<Rigidbody>().maxAngularVelocity = 2f;
+			return;
+		}
+		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetTypeOf(collision.contacts[0].thisCollider), typeof(WheelCollider)))
+		{
+			float num = collision.relativeVelocity.magnitude;
+			if ((bool)collision.rigidbody && !(num <= 1f))
+			{
+				// A moving rigidbody striking the body, not a wheel, presses the car down harder
+				// with impact speed and limits spin to keep it from flipping. At 5 m/s this is
+				// 6000 N.
+				GetComponent<Rigidbody>().AddForceAtPosition(Vector3.down * (1000f + num * 1000f), collision.contacts[0].point);
+				GetComponent<Rigidbody>().maxAngularVelocity = 0.5f;
+			}
+		}
+		else
+		{
+			GetComponent<Rigidbody>().maxAngularVelocity = 2f;
+		}
+	}
+
+	public virtual WheelData1 SetWheelParams(Transform wheel, float maxSteer, bool motor, float curY)
+	{
+		WheelData1 wheelData = new WheelData1();
+		GameObject gameObject = new GameObject("WheelCollider");
+		gameObject.transform.parent = body.FindChild("wheels");
+		gameObject.transform.position = wheel.position;
+		gameObject.transform.eulerAngles = transform.eulerAngles;
+		curY = wheel.transform.localPosition.y;
+		WheelCollider wheelCollider = (WheelCollider)gameObject.AddComponent(typeof(WheelCollider));
+		wheelCollider.motorTorque = 0f;
+		wheelData.transform = wheel;
+		wheelData.curY = curY;
+		wheelData.go = gameObject;
+		wheelData.col = wheelCollider;
+		wheelData.startPos = wheel.localPosition;
+		wheelData.maxSteer = maxSteer;
+		wheelData.motor = motor;
+		if (AutomaticWheelRadius)
+		{
+			// The radius comes from the mesh's world-space bounds height, so it assumes an upright
+			// wheel.
+			wheelRadius = wheel.GetComponent<Renderer>().bounds.size.y / 2f;
+		}
+		wheelCollider.radius = wheelRadius;
+		return wheelData;
+	}
+
+	public virtual void StopVehicle(float index)
+	{
+		vehicle_sc.throttle = 0;
+	}
+
+	public virtual void EngineStart()
+	{
+		engine_start = true;
+		sound_engine.clip = sound_engine_start;
+		sound_engine.loop = false;
+		sound_engine.volume = 1f;
+		sound_engine.Play();
+	}
+
+	public virtual void EngineWork()
+	{
+		sound_engine.clip = sound_gear;
+		sound_engine.loop = true;
+		sound_engine.Play();
+		vehicle_sc.engine_work = true;
+		engine_start = false;
+		vehicle_sc.throttle = 1;
+		// Starting the engine this way launches the car forward at a quarter of limit_speed.
+		GetComponent<Rigidbody>().velocity = transform.TransformDirection(Vector3.forward * (float)vehicle_sc.limit_speed / 4f);
+	}
+
+	public virtual void EngineStop()
+	{
+		engine_start = false;
+		vehicle_sc.engine_work = false;
+		sound_engine.loop = false;
+		sound_engine.pitch = 1f;
+		sound_engine.clip = sound_engine_stop;
+		sound_engine.Play();
+	}
+
+	public virtual void ShiftUp()
+	{
+		float timeSinceLevelLoad = Time.timeSinceLevelLoad;
+		// An upshift blocks further shifts for 1 s, a downshift for 0.1 s, so the car cannot hunt
+		// between gears.
+		if (!(timeSinceLevelLoad < shiftDelay) && currentGear < gears.Length - 1)
+		{
+			currentGear++;
+			shiftDelay = timeSinceLevelLoad + 1f;
+		}
+	}
+
+	public virtual void ShiftDown()
+	{
+		float timeSinceLevelLoad = Time.timeSinceLevelLoad;
+		if (!(timeSinceLevelLoad < shiftDelay) && currentGear > 0)
+		{
+			currentGear--;
+			shiftDelay = timeSinceLevelLoad + 0.1f;
+		}
+	}
+
+	public virtual void FixedUpdate()
+	{
+		float fixedDeltaTime = Time.fixedDeltaTime;
+		// Reapplied every step because the branches below keep moving shiftCentre to tilt the body
+		// under throttle and steer.
+		GetComponent<Rigidbody>().centerOfMass = shiftCentre;
+		float num = 0f;
+		float num2 = 0f;
+		bool flag = false;
+		if (vehicle_sc.engine_work)
+		{
+			// A wheels[1] RPM below -10 marks the car as moving backwards.
+			if (!(wheels[1].col.rpm >= -10f))
+			{
+				vehicle_sc.back_speed = true;
+			}
+			else
+			{
+				vehicle_sc.back_speed = false;
+			}
+			vehicle_sc.throttle = Mathf.Clamp(vehicle_sc.throttle, -1f, 1f);
+			vehicle_sc.steer = Mathf.Clamp(vehicle_sc.steer, -1f, 1f);
+			num = vehicle_sc.steer;
+			num2 = vehicle_sc.throttle;
+			if (!(vehicle_sc.throttle != 0))
+			{
+				flag = true;
+			}
+		}
+		// Flag means braking. It is set for zero throttle with the engine running, and also for
+		// near-full steer above 80 km/h.
+		if (!(Mathf.Abs(num) < 0.9f) && !(speed <= 80f))
+		{
+			flag = true;
+		}
+		temp_steer = Mathf.Lerp(temp_steer, num, 10f * fixedDeltaTime);
+		if ((bool)carSteer)
+		{
+			float num3 = temp_steer * 40f;
+			Vector3 localEulerAngles = carSteer.localEulerAngles;
+			localEulerAngles.y = num3;
+			carSteer.localEulerAngles = localEulerAngles;
+		}
+		if ((num2 > 0.9f || !(num2 >= -0.9f)) && !(speed >= 10f))
+		{
+			PlaySound();
+		}
+		if ((bool)vehicle_sc.place[0].man)
+		{
+			((Animator)vehicle_sc.place[0].man.GetComponent(typeof(Animator))).SetFloat("bike_side", temp_steer);
+		}
+		// The automatic box drops into reverse only when braking below 5 km/h in first. It leaves
+		// reverse for first only under positive throttle below 5 km/h.
+		if (automatic && currentGear == 1 && !(num2 >= 0))
+		{
+			if (!(speed >= 5f))
+			{
+				ShiftDown();
+			}
+		}
+		else if (automatic && currentGear == 0 && !(num2 <= 0))
+		{
+			if (!(speed >= 5f))
+			{
+				ShiftUp();
+			}
+		}
+		else if (automatic && !(motorRPM <= shiftUpRPM) && !(num2 <= 0f) && !flag)
+		{
+			ShiftUp();
+		}
+		else if (automatic && !(motorRPM >= shiftDownRPM) && currentGear > 1)
+		{
+			ShiftDown();
+		}
+		// Gear 0 is reverse. Gears run from 0 to gears.Length - 1, and 1 is the first forward
+		// gear.
+		if (currentGear == 0)
+		{
+			shiftCentre.z = (0f - num2) / 3f;
+			// Throttle is inverted only while speed is under -10 times the reverse ratio.
+			if (!(speed >= gears[0] * -10f))
+			{
+				num2 = 0f - num2;
+			}
+		}
+		else
+		{
+			// Forward load shift shrinks with gear. For example, full throttle in gear 2 gives z =
+			// -0.25.
+			shiftCentre.z = (0f - (num2 / (float)currentGear)) / 2f;
+		}
+		// Lateral lean is steer times speed/100, limited to ±0.1.
+		shiftCentre.x = 0f - Mathf.Clamp(num * (speed / 100f), -0.1f, 0.1f);
+		// wantedRPM moves 10% per step toward 5500 times throttle. Full throttle from 0 reaches
+		// 550 after one step.
+		wantedRPM = 5500f * num2 * 0.1f + wantedRPM * 0.9f;
+		float num5 = 0f;
+		int num6 = 0;
+		bool flag2 = false;
+		int num7 = 0;
+		WheelData1[] array = wheels;
+		int num8 = 0;
+		int length = array.Length;
+		while (num8 < length)
+		{
+			WheelHit hit = default(WheelHit);
+			WheelCollider col = array[num8].col;
+			if (array[num8].motor)
+			{
+				if (flag && currentGear < 2)
+				{
+					num5 += num2 * idleRPM;
+					if (!(num5 <= 1f))
+					{
+						shiftCentre.z = Mathf.PingPong(Time.fixedTime * (num2 * 10f), 1f) - 0.5f;
+					}
+					else
+					{
+						shiftCentre.z = 0f;
+					}
+				}
+				else
+				{
+					num5 += col.rpm;
+				}
+				num6 ++;
+			}
+			if (flag || !(num2 >= 0f))
+			{
+				if (num2 < 0f || flag && (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(array[num8], wheels[2]) || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(array[num8], wheels[3])))
+				{
+					if (flag && !(num2 <= 0f))
+					{
+						brackF = Mathf.Lerp(brackF, 10f, num2 * Time.fixedDeltaTime);
+					}
+					else
+					{
+						brackF = Mathf.Lerp(brackF, 5f, 0.2f * Time.fixedDeltaTime);
+					}
+					wantedRPM = 0f;
+					col.brakeTorque = brakeTorque;
+					array[num8].rotation = curRotation;
+				}
+			}
+			else
+			{
+				if (num2 == 0f)
+				{
+					col.brakeTorque = 200f;
+				}
+				else
+				{
+					col.brakeTorque = 1f;
+				}
+				if (!(speed <= 1f))
+				{
+					if (!(speed <= 20f))
+					{
+						brackF = Mathf.Lerp(brackF, 1f, 0.01f);
+					}
+					else
+					{
+						brackF = Mathf.Lerp(brackF, 3f, 0.01f);
+					}
+				}
+				else
+				{
+					brackF = Mathf.Lerp(brackF, 0f, 0.01f);
+				}
+				curRotation = array[num8].rotation;
+			}
+			WheelFrictionCurve forwardFriction = col.forwardFriction;
+			forwardFriction.extremumSlip = 0.5f;
+			forwardFriction.extremumValue = 1f;
+			forwardFriction.asymptoteSlip = 0.8f;
+			forwardFriction.asymptoteValue = 0.5f;
+			forwardFriction.stiffness = 5f;
+			WheelFrictionCurve sidewaysFriction = col.forwardFriction;
+			sidewaysFriction.extremumSlip = 0.5f;
+			sidewaysFriction.extremumValue = 1f;
+			sidewaysFriction.asymptoteSlip = 0.5f;
+			sidewaysFriction.asymptoteValue = 0.75f;
+			sidewaysFriction.stiffness = 5f;
+			// RPM times 360/60 gives degrees per second. Repeat keeps the visual roll angle within
+			// 0–360.
+			array[num8].rotation = Mathf.Repeat(array[num8].rotation + fixedDeltaTime * col.rpm * 360f / 60f, 360f);
+			array[num8].transform.localRotation = Quaternion.Euler(array[num8].rotation, col.steerAngle, 0f);
+			Vector3 localPosition = array[num8].transform.localPosition;
+			if (col.GetGroundHit(out hit))
+			{
+				// Places the wheel mesh so its centre sits one collider radius above the contact
+				// point. It never goes higher than its resting local height curY.
+				localPosition.y = localPosition.y - (Vector3.Dot(array[num8].transform.position - hit.point, Vector3.up / transform.lossyScale.x) - col.radius);
+				localPosition.y = Mathf.Clamp(localPosition.y, -10f, array[num8].curY);
+				bool local = flag2;
+				if (!local)
+				{
+					local = array[num8].motor;
+				}
+				flag2 = local;
+			}
+			else
+			{
+				// With no ground contact the mesh hangs at full suspension droop.
+				localPosition.y = array[num8].startPos.y - suspensionDistance;
+			}
+			num7 ++;
+			array[num8].transform.localPosition = localPosition;
+			num8 ++;
+
+		}
+		// Averages over drive wheels. With a single drive wheel the sum is used as is.
+		if (num6 > 1)
+		{
+			num5 /= num6;
+		}
+		// Motor RPM follows the averaged drive-wheel RPM times the gear ratio with 5% weight per
+		// step. For example, 1000 wheel RPM at ratio 3 pulls 2000 RPM toward 3000, giving 2050.
+		motorRPM = 0.95f * motorRPM + 0.05f * Mathf.Abs(num5 * gears[currentGear]);
+		// Anything over 5500 drops back to 5200 rather than clamping to 5500, so the value dips
+		// slightly at the top.
+		if (!(motorRPM <= 5500f))
+		{
+			motorRPM = 5200f;
+		}
+		// The efficiency index is the RPM band. For example, 3000 RPM with a step of 250 gives
+		// index 12. It is clamped to the table, so an empty efficiencyTable leaves index -1 and
+		// faults.
+		int num9 = (int)(motorRPM / efficiencyTableStep);
+		if (num9 >= efficiencyTable.Length)
+		{
+			num9 = efficiencyTable.Length - 1;
+		}
+		if (num9 < 0)
+		{
+			num9 = 0;
+		}
+		// Drive torque is the base torque scaled by gear ratio and band efficiency. It is only
+		// reached by wheels spinning slower than wantedRPM.
+		float num10 = torque * gears[currentGear] * efficiencyTable[num9];
+		int num11 = 0;
+		WheelData1[] array2 = wheels;
+		int num12 = 0;
+		int length2 = array2.Length;
+		while (num12 < length2)
+		{
+			WheelCollider col2 = array2[num12].col;
+			if (array2[num12].motor)
+			{
+				// A drive wheel spinning faster than wantedRPM gets no torque. This is what caps
+				// the rev range for a given throttle.
+				if (!(Mathf.Abs(col2.rpm) <= Mathf.Abs(wantedRPM)))
+				{
+					col2.motorTorque = 0f;
+				}
+				else
+				{
+					float motorTorque = col2.motorTorque;
+					real_torque = speed;
+					// Torque eases toward the target by 10% per step. It is cut entirely while
+					// braking or at or above limit_speed.
+					if (!flag && !(speed >= (float)vehicle_sc.limit_speed))
+					{
+						col2.motorTorque = motorTorque * 0.9f + num10 * 0.1f;
+					}
+					else
+					{
+						col2.motorTorque = 0f;
+					}
+				}
+			}
+			if (flag)
+			{
+				// While braking, steer eases toward full lock by 2% per step instead of the
+				// speed-reduced angle.
+				col2.steerAngle = Mathf.Lerp(col2.steerAngle, num * array2[num12].maxSteer, 0.02f);
+			}
+			else
+			{
+				// Steering lock shrinks with speed. For example, at 100 km/h, scale 1 and
+				// maxSteerAngle 25, the divisor is 4, so a wheel gets a quarter of its maxSteer.
+				// At up to 25 km/h the divisor stays 1.
+				float num13 = Mathf.Clamp(speed / transform.lossyScale.x / maxSteerAngle, 1f, maxSteerAngle);
+				col2.steerAngle = num * (array2[num12].maxSteer / num13);
+			}
+			num12 ++;
+		}
+		if (sound_engine != null)
+		{
+			// Pitch rises 0.5 from idle to shiftUpRPM. With 700 and 4000, 4000 RPM gives 1.5. It
+			// never goes below 1.
+			float num14 = Mathf.Clamp(1f + (motorRPM - idleRPM) / (shiftUpRPM - idleRPM) * 0.5f, 1f, 10f);
+			sound_engine.pitch = num14;
+			sound_engine.volume = Mathf.MoveTowards(sound_engine.volume, 1f, 0.02f);
+		}
+	}
+
+	public virtual void Hit(Collision _collision)
+	{
+		// Hits on people, "nothit" objects or the wheel colliders cause no damage or sound.
+		if (_collision.contacts.Length <= 0 || !(_collision.transform.tag != "man") || !(_collision.transform.root.tag != "man") || !(_collision.transform.tag != "nothit") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetTypeOf(_collision.contacts[0].thisCollider), typeof(WheelCollider)))
+		{
+			return;
+		}
+		float num = _collision.relativeVelocity.magnitude;
+		// Only bodies heavier than 100 push this car down.
+		if ((bool)_collision.rigidbody && !(_collision.rigidbody.mass <= 100f))
+		{
+			GetComponent<Rigidbody>().AddForceAtPosition(Vector3.down * (GetComponent<Rigidbody>().mass * 5f + num * 5000f), _collision.contacts[0].point);
+		}
+		// Above 5 m/s against a rigidbody, damage is 5 per m/s and crash volume is 0.02 per m/s.
+		// At 20 m/s that is 100 damage at volume 0.4.
+		if (!(num <= 5f) && (bool)_collision.transform.GetComponent<Rigidbody>())
+		{
+			if (vehicle_sc.health_bar)
+			{
+				vehicle_sc.Damage(num * 5f, null);
+			}
+			// Requires a non-empty sound_car_crush array, since Range(0, 0) would index out of
+			// bounds.
+			AudioSource.PlayClipAtPoint(game_sc.sound_car_crush[UnityEngine.Random.Range(0, game_sc.sound_car_crush.Length)], _collision.contacts[0].point, num * 0.02f);
+		}
+	}
+
+	public virtual void SkidAudio(WheelCollider _wheel)
+	{
+		WheelHit hit = default(WheelHit);
+		_wheel.GetGroundHit(out hit);
+		// Skid sound starts past 5 sideways slip or 7 forward slip. Volume sums both over 20, so
+		// 10 and 0 give 0.5.
+		if (Mathf.Abs(hit.sidewaysSlip) > 5f || !(Mathf.Abs(hit.forwardSlip) <= 7f))
+		{
+			if (!audio_skid.isPlaying)
+			{
+				audio_skid.Play();
+			}
+			audio_skid.GetComponent<AudioSource>().volume = Mathf.Abs(hit.sidewaysSlip) / 20f + Mathf.Abs(hit.forwardSlip) / 20f;
+		}
+		else
+		{
+			// Outside a skid the volume fades by 1 per second and stops under 0.1.
+			audio_skid.GetComponent<AudioSource>().volume = audio_skid.GetComponent<AudioSource>().volume - Time.deltaTime;
+			if (!(audio_skid.GetComponent<AudioSource>().volume >= 0.1f))
+			{
+				audio_skid.Stop();
+			}
+		}
+	}
+
+	public virtual void PlaySound()
+	{
+		if (!audio_skid.isPlaying)
+		{
+			audio_skid.Play();
+		}
+		audio_skid.GetComponent<AudioSource>().volume = 1f;
+	}
+
+	public virtual void LoadFriction()
+	{
+		int num = 0;
+		WheelData1[] array = wheels;
+		int length = array.Length;
+		while (num < length)
+		{
+			WheelCollider col = array[num].col;
+			col.suspensionDistance = suspensionDistance;
+			JointSpring suspensionSpring = col.suspensionSpring;
+			suspensionSpring.spring = springs;
+			suspensionSpring.damper = dampers;
+			col.suspensionSpring = suspensionSpring;
+			col.mass = wheelWeight;
+			WheelFrictionCurve forwardFriction = col.forwardFriction;
+			forwardFriction.asymptoteValue = 5000f;
+			forwardFriction.extremumSlip = 2f;
+			forwardFriction.asymptoteSlip = 20f;
+			forwardFriction.stiffness = stiffness;
+			col.forwardFriction = forwardFriction;
+			WheelFrictionCurve sidewaysFriction = col.sidewaysFriction;
+			sidewaysFriction.asymptoteValue = 7500f;
+			sidewaysFriction.asymptoteSlip = 2f;
+			sidewaysFriction.stiffness = stiffness;
+			col.sidewaysFriction = sidewaysFriction;
+			num++;
+		}
+	}
+}
