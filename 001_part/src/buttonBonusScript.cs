@@ -34,13 +34,13 @@ public class buttonBonusScript : MonoBehaviour
 			{
 				PlayerPrefs.SetInt(gameName, 1);
 				Application.OpenURL(gameURL);
-				if (PlayerPrefs.HasKey ("playerMoney"))
+				if (PlayerPrefs.HasKey ("money"))
 				{
 					PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") + 500);
 				}
 				else
 				{
-					PlayerPrefs.SetInt("playerMoney", 500);
+					PlayerPrefs.SetInt("money", 500);
 				}
 					
 			}	

@@ -94,6 +94,33 @@ public class sc_car2 : MonoBehaviour
 
 	public WheelData1[] wheels;
 
+	public virtual void Start()
+	{
+		game_sc = (sc_game)GameObject.Find("Game").GetComponent(typeof(sc_game));
+		vehicle_sc = (sc_vehicle)GetComponent(typeof(sc_vehicle));
+		body = transform.FindChild("body");
+		controller = transform.FindChild("controller");
+		if (color_detal.Length > 0 && game_sc.car_colorran == 1)
+		{
+			Color color = game_sc.car_color[UnityEngine.Random.Range(0, game_sc.car_color.Length)];
+			foreach (Transform obj_color in color_detal)
+				obj_color.GetComponent<Renderer>().material.color = color;
+		}
+		sound_engine = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+		audio_skid = (AudioSource)controller.gameObject.AddComponent(typeof(AudioSource));
+		audio_skid.clip = game_sc.sound_skid;
+		audio_skid.loop = true;
+		// Wheel 0 drives the skid sound; 2 and 3 are the rear wheels that a standstill brakes.
+		bool front = wheelDrive == JWheelDrive.Front || wheelDrive == JWheelDrive.All;
+		bool back = wheelDrive == JWheelDrive.Back || wheelDrive == JWheelDrive.All;
+		wheels = new WheelData1[4];
+		wheels[0] = SetWheelParams(wheelFR, maxSteerAngle, front, wheelFR.localPosition.y);
+		wheels[1] = SetWheelParams(wheelFL, maxSteerAngle, front, wheelFL.localPosition.y);
+		wheels[2] = SetWheelParams(wheelBR, 0f, back, wheelBR.localPosition.y);
+		wheels[3] = SetWheelParams(wheelBL, 0f, back, wheelBL.localPosition.y);
+		LoadFriction();
+	}
+
 	public virtual void Update()
 	{
 		if (Input.GetKey(KeyCode.W))

@@ -42,6 +42,12 @@ public class sc_spawner : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
+	// Once a second a spawn cycle places up to CarDensity placeholders on nodes of the spawn ring.
+	_timer += Time.deltaTime;
+	if(_timer > 1) {
+		_timer = 0;
+		SpawnCars ();
+	}
 	// Удаляем ненужные объекты которые дальше чем DestroyDistance от игрока
 	for(int i = 0; i < vehicle.Count; i++) {
 		if(vehicle[i] != null) {
@@ -63,6 +69,22 @@ public class sc_spawner : MonoBehaviour {
 		game_sc.vehicle.Remove(vehicle[_id]);
 		game_sc.man.Remove(((sc_vehicle)vehicle[_id].GetComponent(typeof(sc_vehicle))).place[0].man);
 		vehicle.RemoveAt(_id);
+	}
+	
+	public void  SpawnCars (){
+		TrafficSystemNode[] nodes = GetNodesInSpawnArea();
+		int start = Random.Range(0, nodes.Length);
+		for(int i = 0; i < CarDensity && i < nodes.Length; i++) {
+			TrafficSystemNode node = nodes[(start + i) % nodes.Length];
+			Transform placeholder = (Transform)Instantiate(_collider, node.transform.position, node.transform.rotation);
+			sc_collider_creator creator_sc = (sc_collider_creator)placeholder.GetComponent(typeof(sc_collider_creator));
+			creator_sc.target = node;
+			creator_sc.spawner = this;
+			creator_sc.game_sc = game_sc;
+			creator_sc.info_sc = (sc_info)GetComponent(typeof(sc_info));
+			creator_sc.creator_sc = (sc_vehicle_creator)GetComponent(typeof(sc_vehicle_creator));
+			creator_sc.creator_sc.vehicle.Add(placeholder);
+		}
 	}
 	
 	public TrafficSystemNode[] GetNodesInSpawnArea (){
