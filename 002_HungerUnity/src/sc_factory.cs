@@ -95,6 +95,8 @@ script_input.label_4.text=text[script_input.language_num].language[1];
 
 player_sc.MoneyAdd(-price);
 help=true;
+// Update stops while the factory hides itself, so the message is hidden by an Invoke.
+Invoke("HideHelp",1);
 Activate();
 }
 }
@@ -114,6 +116,12 @@ if(_collision != null && _collision.GetComponent<sc_man>() != null && _collision
 {
 if(!activate && input_factory.gameObject.active)input_factory.gameObject.SetActive(false);
 }
+}
+
+void HideHelp()
+{
+script_input.label_4.gameObject.SetActive(false);
+help=false;
 }
 
 void AddMoney()
