@@ -19,17 +19,13 @@ public class Car2Tests
 	/// <summary>A car as its prefab holds it: the wheel meshes wheelFR/FL/BR/BL under body/wheels, gears and efficiency set in the inspector.</summary>
 	static GameObject Car(string name, Vector3 at)
 	{
-		GameObject car = new GameObject(name);
-		car.AddComponent<Rigidbody>().mass = 1000;
-		car.AddComponent<BoxCollider>();
-		car.AddComponent<sc_vehicle>().place = new[] { new ClassVehiclePlace { place_point = TestScene.Child(car, "seat").transform } };
+		GameObject car = TestScene.Vehicle(name, 1000);
 		sc_car2 car_sc = car.AddComponent<sc_car2>();
 		car_sc.gears = new float[] { -3, 4, 3, 2 };
 		car_sc.efficiencyTable = new float[] { 0.5f, 1 };
 		car_sc.sound_engine_start = new AudioClip("start", 1);
 		car_sc.sound_gear = new AudioClip("gear", 1);
 		car_sc.sound_engine_stop = new AudioClip("stop", 1);
-		TestScene.Child(car, "controller");
 		GameObject wheels = TestScene.Child(TestScene.Child(car, "body"), "wheels");
 		Transform[] w = new Transform[4];
 		for (int i = 0; i < 4; i++)

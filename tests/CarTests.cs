@@ -19,16 +19,12 @@ public class CarTests
 	/// <summary>A car as its prefab holds it: body/wheels/wheel_i/wheel/wheel/wheel (the mesh); 0 and 1 steer, 2 and 3 drive.</summary>
 	static GameObject Car(string name, Vector3 at)
 	{
-		GameObject car = new GameObject(name);
-		car.AddComponent<Rigidbody>().mass = 1000;
-		car.AddComponent<BoxCollider>();
-		car.AddComponent<sc_vehicle>().place = new[] { new ClassVehiclePlace { place_point = TestScene.Child(car, "seat").transform } };
+		GameObject car = TestScene.Vehicle(name, 1000);
 		sc_car car_sc = car.AddComponent<sc_car>();
 		car_sc.sound_engine_start = new AudioClip("start", 1);
 		car_sc.sound_gear = new AudioClip("gear", 1);
 		car_sc.sound_engine_stop = new AudioClip("stop", 1);
 		car_sc.wheel_info = new ClassWheelInfo[4];
-		TestScene.Child(car, "controller");
 		GameObject wheels = TestScene.Child(TestScene.Child(car, "body"), "wheels");
 		for (int i = 0; i < 4; i++)
 		{

@@ -11,16 +11,12 @@ public class MotorbikeTests
 	/// <summary>A bike as its prefab holds it: body with the steering and two axles, each holding its wheel mesh.</summary>
 	public MotorbikeTests()
 	{
-		bike = new GameObject("bike");
-		bike.AddComponent<Rigidbody>().mass = 200;
-		bike.AddComponent<BoxCollider>();
-		vehicle_sc = bike.AddComponent<sc_vehicle>();
-		vehicle_sc.place = new[] { new ClassVehiclePlace { place_point = TestScene.Child(bike, "seat").transform } };
+		bike = TestScene.Vehicle("bike", 200);
+		vehicle_sc = bike.GetComponent<sc_vehicle>();
 		bike_sc = bike.AddComponent<sc_motobike_js>();
 		bike_sc.sound_engine_start = new AudioClip("start", 1);
 		bike_sc.sound_gear = new AudioClip("gear", 1);
 		bike_sc.sound_engine_stop = new AudioClip("stop", 1);
-		TestScene.Child(bike, "controller");
 		GameObject body = TestScene.Child(bike, "body");
 		bike_sc.bikeSteer = TestScene.Child(body, "steer").transform;
 		bike_sc.axleFront = TestScene.Child(bike_sc.bikeSteer.gameObject, "axleFront").transform;

@@ -71,6 +71,17 @@ public class TestScene
 		return man;
 	}
 
+	/// <summary>A vehicle's root as its prefabs hold it: body, collider, sc_vehicle with the driver's seat, controller.</summary>
+	public static GameObject Vehicle(string name, float mass)
+	{
+		GameObject vehicle = new GameObject(name);
+		vehicle.AddComponent<Rigidbody>().mass = mass;
+		vehicle.AddComponent<BoxCollider>();
+		vehicle.AddComponent<sc_vehicle>().place = new[] { new ClassVehiclePlace { place_point = Child(vehicle, "seat").transform } };
+		Child(vehicle, "controller");
+		return vehicle;
+	}
+
 	static GameObject Chain(GameObject parent, params string[] names)
 	{
 		foreach (string n in names) parent = Child(parent, n);
