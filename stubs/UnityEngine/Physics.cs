@@ -39,11 +39,11 @@ namespace UnityEngine
 
 	public class CapsuleCollider : Collider { }
 
-	public struct JointSpring { public float spring, damper, targetPosition; }
+	public struct JointSpring { public float spring, damper; }
 
 	public struct WheelFrictionCurve { public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness; }
 
-	public struct WheelHit { public Vector3 point, normal; public float force, forwardSlip, sidewaysSlip; public Collider collider; }
+	public struct WheelHit { public Vector3 point; public float forwardSlip, sidewaysSlip; }
 
 	public class WheelCollider : Collider
 	{
@@ -82,7 +82,7 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point;
-		public Collider thisCollider, otherCollider;
+		public Collider thisCollider;
 	}
 
 	/// <summary>What the host sends with OnCollisionEnter/Stay.</summary>
@@ -97,7 +97,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider ? collider.transform : null; } }
 	}
@@ -116,7 +115,7 @@ namespace UnityEngine
 				if (d.HasValue && d.Value <= best)
 				{
 					best = d.Value;
-					hit = new RaycastHit { point = origin + dir * d.Value, distance = d.Value, collider = c };
+					hit = new RaycastHit { point = origin + dir * d.Value, collider = c };
 					found = true;
 				}
 			}

@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine's Transform: a parent/child hierarchy with world and local
 // position, rotation and scale. Not the engine; only the members the project's scripts call.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Vector3 local_position = Vector3.zero;
 		Quaternion local_rotation = Quaternion.identity;
@@ -73,7 +72,5 @@ namespace UnityEngine
 			foreach (Transform child in children) if (child.name == name) return child;
 			return null;
 		}
-		public Transform Find(string name) { return FindChild(name); }
-		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 	}
 }
