@@ -31,6 +31,8 @@ static class Program
 		input_sc.label_1 = Child(mobile_input, "label_1").AddComponent<GUIText>();
 		input_sc.label_4 = Child(mobile_input, "label_4").AddComponent<GUIText>();
 		input_sc.factoryBuyButton = Child(mobile_input, "buy").AddComponent<gui_button2>();
+		input_sc.garageNextButton = Child(mobile_input, "garage_next").AddComponent<gui_button2>();
+		input_sc.garagePreviousButton = Child(mobile_input, "garage_previous").AddComponent<gui_button2>();
 
 		GameObject player = new GameObject("player");
 		sc_man man_sc = player.AddComponent<sc_man>();

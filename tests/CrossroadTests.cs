@@ -114,14 +114,13 @@ public class CrossroadTests
 	}
 
 	[Fact]
-	public void LanesFromTheThirdAxisOnSpanWidth2WithATruncatedStep()
+	public void LanesFromTheThirdAxisOnSpanWidth2EvenlySpread()
 	{
 		cross_sc.GetWidth(8, 7);
 		cross_sc.CreateMotion(0, new[] { 1 }, rb);
 		cross_sc.CreateMotion(1, new[] { 1 }, rb);
-		cross_sc.CreateMotion(2, new[] { 2, 2 }, rb);
-		// 2 * 7 / 4 lanes gives a step of 3, not 3.5.
-		Assert.Equal(new[] { -5.5f, -2.5f, 0.5f, 3.5f }, rb.patch.Skip(2).Select(p => p.localPosition.x));
+		cross_sc.CreateMotion(2, new[] { 2, 1 }, rb);
+		Assert.Equal(new[] { -4.67, 0, 4.67 }, rb.patch.Skip(2).Select(p => System.Math.Round(p.localPosition.x, 2)));
 		Assert.Equal(0, rb.patch[0].localPosition.x);
 	}
 

@@ -60,6 +60,7 @@ public class FactoryTests
 		TestScene.Stay(factory, scene.man_sc);
 		Assert.Equal(2000 + income, scene.player_sc.money);
 		Assert.Equal(0, factory.money);
+		Assert.Equal(0, PlayerPrefs.GetInt("factory_money2"));
 		Assert.False(factory.gameObject.activeSelf);
 		TestScene.NoScriptErrors();
 	}

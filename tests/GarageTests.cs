@@ -34,11 +34,14 @@ public class GarageTests
 
 	static string Cars() { return string.Join(",", Object.FindObjectsOfType<sc_vehicle>().Select(v => v.name)); }
 
+	/// <summary>A touch held for two frames.</summary>
 	void Press(bool next)
 	{
-		if (next) scene.input_sc.garage_car_next = true; else scene.input_sc.garage_car_previous = true;
+		gui_button2 button = next ? scene.input_sc.garageNextButton : scene.input_sc.garagePreviousButton;
+		button.SendMessage("OnMouseDown");
 		EngineHost.Frame();
-		scene.input_sc.garage_car_next = scene.input_sc.garage_car_previous = false;
+		EngineHost.Frame();
+		button.SendMessage("OnMouseUp");
 	}
 
 	[Fact]

@@ -134,13 +134,19 @@ public class HelicopterTests
 	}
 
 	[Fact]
-	public void NextWeaponPicksTheFirstWithBullets()
+	public void AnEmptyGunIsChangedForALoadedWeaponAndTheActionIsChosenAgainAfterItsTimer()
 	{
 		sc_helekop_bot bot = Bot();
 		sc_vehicle_weapon weapons = heli.GetComponent<sc_vehicle_weapon>();
-		EngineHost.Frame();
 		weapons.weapon[0].bullets = 0;
-		bot.NextWeapon();
+		weapons.weapon[1].bullets = 20;
+		EngineHost.Run(12);
 		Assert.Equal(1, weapons.weapon_index);
+		Assert.InRange(weapons.weapon[1].bullets, 0, 19);
+		// Idle is chosen one time in five, each time the timer passes.
+		bool idled = false;
+		for (int i = 0; i < 6000 && !idled; i++) { EngineHost.Frame(0.1f); idled = bot.doing == "idle"; }
+		Assert.True(idled);
+		TestScene.NoScriptErrors();
 	}
 }

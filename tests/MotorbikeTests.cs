@@ -100,6 +100,10 @@ public class MotorbikeTests
 		Assert.Equal(thrown, scene.player.GetComponent<sc_ragdoll>() != null);
 		Assert.Equal(volume, EngineHost.LastClipVolume, 4);
 		EngineHost.Frame();
+		Vector3 rider = scene.player.transform.position;
+		bike.transform.position += new Vector3(10, 0, 0);
+		Assert.Equal(thrown ? rider : rider + new Vector3(10, 0, 0), scene.player.transform.position);
+		Assert.Equal(thrown, scene.man_sc.doing != "sit_vehicle" && scene.man_sc.vehicle == null);
 		TestScene.NoScriptErrors();
 	}
 

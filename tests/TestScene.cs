@@ -42,6 +42,8 @@ public class TestScene
 		input_sc.label_4 = Child(mobile_input, "label_4").AddComponent<GUIText>();
 		input_sc.factoryBuyButton = Child(mobile_input, "buy").AddComponent<gui_button2>();
 		input_sc.player_garage = Child(mobile_input, "garage").transform;
+		input_sc.garageNextButton = Child(input_sc.player_garage.gameObject, "next").AddComponent<gui_button2>();
+		input_sc.garagePreviousButton = Child(input_sc.player_garage.gameObject, "previous").AddComponent<gui_button2>();
 		input_sc.player_garage.gameObject.SetActive(false);
 
 		player = Man("player");

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Hunger_Unity;
 using Xunit;
@@ -71,8 +72,8 @@ public class TrafficTests
 	{
 		scene.info_sc.car_ob = new[] { Car("car"), Car("parked") };
 		for (int i = 0; i < 5; i++) scene.info_sc.man.Add(new ClassMan());
-		scene.info_sc.man[4].car.AddRange(new[] { 1, 0 }); // the last entry is never chosen
-		GameObject[] spots = new GameObject[8];
+		scene.info_sc.man[4].car.AddRange(new[] { 1, 0 });
+		GameObject[] spots = new GameObject[20];
 		for (int i = 0; i < spots.Length; i++)
 		{
 			spots[i] = new GameObject("cpc");
@@ -84,10 +85,10 @@ public class TrafficTests
 		}
 		EngineHost.Run(1.02f);
 		sc_vehicle[] cars = Object.FindObjectsOfType<sc_vehicle>();
-		Assert.Equal(8, cars.Length);
+		Assert.Equal(20, cars.Length);
+		Assert.Equal(new[] { "car", "parked" }, cars.Select(car => car.name).Distinct().OrderBy(n => n));
 		Assert.All(cars, car =>
 		{
-			Assert.Equal("parked", car.name);
 			Assert.Equal(new Vector3(5, 0, 7), car.transform.position);
 			Assert.Equal(Vector3.right, car.transform.forward);
 			Assert.Same(scene.game_sc, car.game_sc);

@@ -52,15 +52,19 @@ public class VehicleWeaponTests
 		TestScene.NoScriptErrors();
 	}
 
-	[Fact]
-	public void WithNoBulletsNothingIsFired()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void WithNoBulletsOrNoWeaponsNothingIsFired(bool no_weapons)
 	{
 		w.bullets = 0;
+		if (no_weapons) weapons.weapon = new ClassVehicleWeapon[0];
 		EngineHost.Frame();
 		vehicle.fire = true;
 		EngineHost.Run(1);
 		Assert.Empty(Object.FindObjectsOfType<sc_bullet>());
 		Assert.False(w.muzzle_flash.gameObject.activeSelf);
+		TestScene.NoScriptErrors();
 	}
 
 	[Theory]

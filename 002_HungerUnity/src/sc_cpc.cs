@@ -11,9 +11,7 @@ public class sc_cpc : MonoBehaviour {
 	}
 
 	public virtual void CreateCar () {
-		// Integer Random.Range excludes Count - 1, so the last entry of man[4].car is never
-		// chosen.
-		Transform carPrefab = info_sc.car_ob[(int)info_sc.man[4].car[Random.Range(0, info_sc.man[4].car.Count - 1)]];
+		Transform carPrefab = info_sc.car_ob[(int)info_sc.man[4].car[Random.Range(0, info_sc.man[4].car.Count)]];
 		Transform car = (Transform)Instantiate(carPrefab, transform.position, transform.rotation);
 		((sc_vehicle)(car.GetComponent(typeof(sc_vehicle)) as sc_vehicle)).game_sc = script_game;
 		((sc_vehicle_bot)(car.GetComponent(typeof(sc_vehicle_bot)) as sc_vehicle_bot)).game_sc = script_game;

@@ -106,6 +106,7 @@ else
 player_sc.MoneyAdd(money);
 gameObject.SetActive(false);
 money=0;
+PlayerPrefs.SetInt("factory_money"+index,money);
 }
 }
 }

@@ -70,6 +70,7 @@ public class sc_helekop_bot : MonoBehaviour
         target_pos = player.position;
         if (vehicle_sc.engine_work == true)
         {
+            timer_step += Time.deltaTime;
             //сменить действие
             if (timer_step > timer_step_max)
             {
@@ -181,6 +182,7 @@ public class sc_helekop_bot : MonoBehaviour
         float distance = 0;
         //хит
         RaycastHit hit = new RaycastHit();
+        if (weapon_sc.weapon[weapon_sc.weapon_index].bullets <= 0) NextWeapon();
         ClassVehicleWeapon weapon = weapon_sc.weapon[weapon_sc.weapon_index];
         //вычисляем дистанцию
         distance = Vector3.Distance(player.position, transform.position);

@@ -44,6 +44,13 @@ public class sc_man : MonoBehaviour {
 			health = 0;
 		if (_force > 0 && GetComponent<Rigidbody>())
 			GetComponent<Rigidbody>().AddForceAtPosition(_direction * _force, _point);
+		// Knocked out of a vehicle by a push, he stays where he falls.
+		if (_force > 0 && doing == "sit_vehicle")
+		{
+			transform.parent = null;
+			vehicle = null;
+			doing = "idle";
+		}
 		if ((_force > 0 || health <= 0) && !GetComponent(typeof(sc_ragdoll)))
 			gameObject.AddComponent(typeof(sc_ragdoll));
 	}

@@ -305,9 +305,8 @@ public class sc_rb_cross : MonoBehaviour
             Debug.Log("sp" + point[num_point]);
             for (int j = 0; j < _point[i]; j++) summa++;
         }
-        // Both operands are int, so this division truncates before the result becomes a float. For
-        // example, width 6 and summa 4 give length 3. If summa is 0 the division throws.
-        float length = width * 2 / summa;
+        // For example, width 7 and summa 3 give length 4.67.
+        float length = width * 2f / summa;
         for (int i = 0; i < num_point; i++)
         {
             ClassRoadMotion motion = new ClassRoadMotion();

@@ -30,9 +30,9 @@ public class sc_vehicle_weapon : MonoBehaviour {
 
 	public virtual void Update () {
 		if (vehicle_sc.engine_work)  {
-			ClassVehicleWeapon w = weapon[weapon_index];
 			
 			if (weapon.Length > 0) {
+				ClassVehicleWeapon w = weapon[weapon_index];
 					// Aiming only runs while the vehicle's roll stays within ±90 degrees.
 					if (Functions.AngleSingle180 (transform.localEulerAngles.z) < 90) {
 						if (Functions.AngleSingle180 (transform.localEulerAngles.z) > -90) {
@@ -92,7 +92,6 @@ public class sc_vehicle_weapon : MonoBehaviour {
 						}
 					}
 					
-			}
 			
 			if (vehicle_sc.fire) {	
 				
@@ -113,6 +112,7 @@ public class sc_vehicle_weapon : MonoBehaviour {
 							OtherWeapon();	
 					}
 				}
+			}
 			}
 		}
 	}
