@@ -114,6 +114,19 @@ public class CrossroadTests
 	}
 
 	[Fact]
+	public void AThreeWayCrossroadDrawsTwoLinesAcrossItsOpenSide()
+	{
+		line.socket.RemoveAt(3);
+		for (int i = 1; i < 4; i++) cross_sc.point2[2]._transform.Add(P(cross, 2, 0, 2 + i));
+		rb.draw = true;
+		cross.SendMessage("OnDrawGizmos");
+		Transform[] open = cross_sc.point2[2]._transform.ToArray();
+		Assert.Contains((open[0].position, open[3].position, Color.cyan), EngineHost.GizmoLines);
+		Assert.Contains((open[1].position, open[2].position, Color.cyan), EngineHost.GizmoLines);
+		TestScene.NoScriptErrors();
+	}
+
+	[Fact]
 	public void LanesFromTheThirdAxisOnSpanWidth2EvenlySpread()
 	{
 		cross_sc.GetWidth(8, 7);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -59,6 +60,7 @@ public class FireWaterTests
 		sc_water_physic w = water.AddComponent<sc_water_physic>();
 		w.force = force;
 		w.sound_hit = new AudioClip("splash", 1);
+		w.particle_hit = new[] { "small", "medium", "big" }.Select(n => EngineHost.MakePrefab(new GameObject(n)).transform).ToArray();
 		return w;
 	}
 

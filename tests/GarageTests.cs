@@ -62,6 +62,17 @@ public class GarageTests
 		Assert.Equal("car_a", Cars());
 		Press(false);
 		Assert.Equal("car_b", Cars());
+
+		// An empty slot between two owned ones is passed over both ways.
+		PlayerPrefs.SetInt("car_1", 0);
+		PlayerPrefs.SetInt("car_2", 2);
+		Press(true);
+		Press(true);
+		Assert.Equal("car_a", Cars());
+		Press(true);
+		Assert.Equal("car_b", Cars());
+		Press(false);
+		Assert.Equal("car_a", Cars());
 		TestScene.NoScriptErrors();
 	}
 

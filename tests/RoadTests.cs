@@ -75,7 +75,7 @@ public class RoadTests
 	}
 
 	[Fact]
-	public void GetWidthKeepsEachPointsInnerOffsetAndTruncatesAnOddBendPoint()
+	public void GetWidthKeepsEachPointsInnerOffsetAndCentresAnOddBendPoint()
 	{
 		road_sc.point_left[0].localPosition = new Vector3(-5, 0, 0);
 		road_sc.point_right[0].localPosition = new Vector3(4, 0, 0);
@@ -84,7 +84,15 @@ public class RoadTests
 		Assert.Equal(8, road_sc.point_right[0].localPosition.x);
 		Assert.Equal(15, line.socket[0].road_point[0].localPosition.z);
 		Assert.Equal(0, line.socket[1].road_point[0].localPosition.z);
-		Assert.Equal(7, line.point_centr[0].localPosition.z);
+		Assert.Equal(7.5f, line.point_centr[0].localPosition.z);
+	}
+
+	[Fact]
+	public void EachOfThreeMotionsGetsItsOwnLaneSlots()
+	{
+		line.width = 6;
+		road_sc.CreateMotion(0, new[] { 1, 1, 1 }, rb);
+		Assert.Equal(new[] { -4f, 0f, 4f }, rb.patch.Select(p => p.localPosition.x));
 	}
 
 	[Fact]

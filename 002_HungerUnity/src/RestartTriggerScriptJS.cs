@@ -18,7 +18,7 @@ public class RestartTriggerScriptJS : UnityEngine.MonoBehaviour
 				collider_used = true;
 			}
 			// A player on foot is matched by the collider's own transform, not the root.
-			if (obj_name.GetComponent(typeof(sc_man)) != null && (obj_name.GetComponent(typeof(sc_man)) as sc_man).player) {
+			else if (obj_name.GetComponent(typeof(sc_man)) != null && (obj_name.GetComponent(typeof(sc_man)) as sc_man).player) {
 				Invoke ("RestartLevel", (float)3);
 				collider_used = true;
 			}

@@ -41,11 +41,12 @@ public class sc_rb_cross : MonoBehaviour
                     if (i > 1) Gizmos.color = Color.cyan;
                     for (int j = 0; j < point1[i]._transform.Count; j++) if (point1[i]._transform[j] && point2[i]._transform[j]) Gizmos.DrawLine(point1[i]._transform[j].position, point2[i]._transform[j].position);
                 }
-                // With fewer than four sockets, two extra lines are drawn across the open side.
+                // With fewer than four sockets, two extra lines are drawn across the open side, from
+                // the last entry of point2.
                 if (roadline.socket.Count < 4)
                 {
-                    Gizmos.DrawLine(point2[i]._transform[0].position, point2[i]._transform[3].position);
-                    Gizmos.DrawLine(point2[i]._transform[1].position, point2[i]._transform[2].position);
+                    Gizmos.DrawLine(point2[point2.Length - 1]._transform[0].position, point2[point2.Length - 1]._transform[3].position);
+                    Gizmos.DrawLine(point2[point2.Length - 1]._transform[1].position, point2[point2.Length - 1]._transform[2].position);
                 }
             }
             Gizmos.DrawWireSphere(this.transform.position, 1);
@@ -287,8 +288,8 @@ public class sc_rb_cross : MonoBehaviour
     {
         int num_point = _point.Length;
         sc_rb_roadline roadline = ((sc_rb_roadline)this.GetComponent(typeof(sc_rb_roadline)));
-        // This array is shifted one slot right, so point[i] is the point count of the previous
-        // lane, and point[0] is 0.
+        // This array is shifted one slot right, so point[i] is the point count of all the lanes
+        // before lane i, and point[0] is 0.
         int[] point = new int[num_point + 1];
         int summa;
         summa = 0;
@@ -301,7 +302,7 @@ public class sc_rb_cross : MonoBehaviour
             width = width2;
         for (int i = 0; i < num_point; i++)
         {
-            point[i + 1] = _point[i];
+            point[i + 1] = point[i] + _point[i];
             Debug.Log("sp" + point[num_point]);
             for (int j = 0; j < _point[i]; j++) summa++;
         }

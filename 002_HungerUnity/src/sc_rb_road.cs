@@ -117,8 +117,8 @@ public class sc_rb_road : MonoBehaviour
 		if(road.point_centr[0])
 		{
 			Vector3 vpos = road.point_centr[0].localPosition;
-			// Integer division: an odd scale such as 15 puts the bend point at z = 7, not 7.5.
-			vpos.z = _scale / 2;
+			// An odd scale such as 15 puts the bend point at z = 7.5.
+			vpos.z = _scale / 2f;
 			road.point_centr[0].localPosition = vpos;
 		}
 	
@@ -149,9 +149,8 @@ public class sc_rb_road : MonoBehaviour
 		
 		float road_width = -road.width;
 		
-		// point[a+1] holds the lane count of motion a and point[0] stays 0, so the inner loop
-		// reads the previous motion's count. That offset is correct only while there are at most
-		// two motions.
+		// point[a+1] holds the lane count of motions 0 to a and point[0] stays 0, so the inner
+		// loop reads the count of all the motions before this one.
 		int[] point = new int[motion_count + 1];
 		
 		int point_sum  =  0;
@@ -159,10 +158,9 @@ public class sc_rb_road : MonoBehaviour
 		// и вычисляем сумму всех точек для определения шага сетки на дороге
 		for(int a = 0; a < motion_count; a++)
 		{
-			point[a + 1] = _point[a];
+			point[a + 1] = point[a] + _point[a];
 			
-			// Logs the last motion's count, which is only set on the last pass, so earlier passes
-			// print 0.
+			// Logs the total count, which is only set on the last pass, so earlier passes print 0.
 			Debug.Log("sp" +  point[motion_count]);
 			
 			for(int b = 0; b < _point[a]; b++)

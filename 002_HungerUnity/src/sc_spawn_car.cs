@@ -155,7 +155,7 @@ public class sc_spawn_car : MonoBehaviour {
 	/// <summary>
 	/// Finds i, the highest slot below cars_max whose car_N value is non-zero, then wraps num into
 	/// 0..i. Example: car_0=3, car_1=0, car_2=7 gives i=2. Stepping +1 from 2 goes to 0, and
-	/// stepping -1 from 0 goes to 2. Empty slots are not skipped: landing on slot 1 spawns nothing.
+	/// stepping -1 from 0 goes to 2. A step passes over empty slots: +1 from 0 goes to 2.
 	/// </summary>
 	public void  CreateCar (int _num){
 		// Определяем сколько всего предметов
@@ -165,12 +165,14 @@ public class sc_spawn_car : MonoBehaviour {
 				i = number;
 		}
 		// меняем текущую позицию
+		do {
 		num += _num;
 		// Корректируем если она выходит за пределы
 		if(num > i)
 			num = 0;
 		else if(num < 0)
 			num = i;
+		} while(_num != 0 && num != i && PlayerPrefs.GetInt("car_" + num) == 0);
 		// Создаем следующую машину
 		int number_2 = PlayerPrefs.GetInt("car_" + num);
 		// Если в нашем наборе есть транспорт, то создаем его
@@ -192,7 +194,9 @@ public class sc_spawn_car : MonoBehaviour {
 	// Уведомление
 	if(help) {
 		// отсчитываем время показа подсказки
-		timer += Time.deltaTime;
+		// Counted on the repaint alone, since OnGUI also runs for layout and input events.
+		if(Event.current.type == EventType.Repaint)
+			timer += Time.deltaTime;
 		// Если надпись пропала
 		if(timer >= 5) {
 			timer = 0;

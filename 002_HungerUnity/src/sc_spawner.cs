@@ -49,7 +49,8 @@ public class sc_spawner : MonoBehaviour {
 		SpawnCars ();
 	}
 	// Удаляем ненужные объекты которые дальше чем DestroyDistance от игрока
-	for(int i = 0; i < vehicle.Count; i++) {
+	// Backwards, so the RemoveAt in DestroyUnneededObject does not skip the next vehicle.
+	for(int i = vehicle.Count - 1; i >= 0; i--) {
 		if(vehicle[i] != null) {
 			if(Vector3.Distance(Player.position, vehicle[i].transform.position) > DestroyDistance)
 				DestroyUnneededObject (i);

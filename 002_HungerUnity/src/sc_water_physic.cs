@@ -36,7 +36,7 @@ public class sc_water_physic : MonoBehaviour {
 					timer=0;
 					int part_i=0;
 					float sound_v=0.2f;
-					// Volume by mass: up to 50 gives 0.2, above 50 gives 1, above 500 gives 2.
+					// Splash and volume by mass: up to 50 gives 0.2, above 50 gives 1, above 500 gives 2.
 					if(collision_t.GetComponent<Rigidbody>().mass>500){
 						part_i=2;
 						sound_v=2;
@@ -45,6 +45,7 @@ public class sc_water_physic : MonoBehaviour {
 						sound_v=1;
 					}
 					AudioSource.PlayClipAtPoint(sound_hit,collision_t.position,sound_v);
+					Instantiate(particle_hit[part_i],collision_t.position,Quaternion.identity);
 				}
 			}
 		}		

@@ -106,6 +106,10 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>The host runs one OnGUI pass a frame, and that pass is the repaint.</summary>
+	public enum EventType { Repaint }
+	public class Event { public EventType type; public static Event current = new Event(); }
+
 	public static class Gizmos
 	{
 		public static Color color = Color.white;
