@@ -149,7 +149,7 @@ public class sc_car2 : MonoBehaviour
 		// A relative speed above 10 m/s (sqrMagnitude 100) triggers this. It applies only when a
 		// cop car with a cop driver hits a car driven by the player who is not already marked in
 		// danger.
-		if (!(collision.relativeVelocity.sqrMagnitude <= 100f) && (bool)(sc_car_cop)GetComponent(typeof(sc_car_cop)) && (bool)vehicle_sc.place[0].man && (bool)((sc_man)vehicle_sc.place[0].man.GetComponent(typeof(sc_man))).cop && (bool)(sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle)) && (bool)((sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle))).place[0].man && (bool)((sc_man)((sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle))).place[0].man.GetComponent(typeof(sc_man))).player && !((sc_man)((sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle))).place[0].man.GetComponent(typeof(sc_man))).danger)
+		if (!(collision.relativeVelocity.sqrMagnitude <= 100f) && (sc_car_cop)GetComponent(typeof(sc_car_cop)) && vehicle_sc.place[0].man && ((sc_man)vehicle_sc.place[0].man.GetComponent(typeof(sc_man))).cop && (sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle)) && ((sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle))).place[0].man && ((sc_man)((sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle))).place[0].man.GetComponent(typeof(sc_man))).player && !((sc_man)((sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle))).place[0].man.GetComponent(typeof(sc_man))).danger)
 		{
 			((sc_man)((sc_vehicle)collision.transform.root.GetComponent(typeof(sc_vehicle))).place[0].man.GetComponent(typeof(sc_man))).Danger();
 		}
@@ -167,13 +167,13 @@ public class sc_car2 : MonoBehaviour
 		}
 		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetTypeOf(collision.contacts[0].thisCollider), typeof(WheelCollider)))
 		{
-			float num = collision.relativeVelocity.magnitude;
-			if ((bool)collision.rigidbody && !(num <= 1f))
+			float impactSpeed = collision.relativeVelocity.magnitude;
+			if (collision.rigidbody && !(impactSpeed <= 1f))
 			{
 				// A moving rigidbody striking the body, not a wheel, presses the car down harder
 				// with impact speed and limits spin to keep it from flipping. At 5 m/s this is
 				// 6000 N.
-				GetComponent<Rigidbody>().AddForceAtPosition(Vector3.down * (1000f + num * 1000f), collision.contacts[0].point);
+				GetComponent<Rigidbody>().AddForceAtPosition(Vector3.down * (1000f + impactSpeed * 1000f), collision.contacts[0].point);
 				GetComponent<Rigidbody>().maxAngularVelocity = 0.5f;
 			}
 		}
@@ -186,16 +186,16 @@ public class sc_car2 : MonoBehaviour
 	public virtual WheelData1 SetWheelParams(Transform wheel, float maxSteer, bool motor, float curY)
 	{
 		WheelData1 wheelData = new WheelData1();
-		GameObject gameObject = new GameObject("WheelCollider");
-		gameObject.transform.parent = body.FindChild("wheels");
-		gameObject.transform.position = wheel.position;
-		gameObject.transform.eulerAngles = transform.eulerAngles;
+		GameObject go = new GameObject("WheelCollider");
+		go.transform.parent = body.FindChild("wheels");
+		go.transform.position = wheel.position;
+		go.transform.eulerAngles = transform.eulerAngles;
 		curY = wheel.transform.localPosition.y;
-		WheelCollider wheelCollider = (WheelCollider)gameObject.AddComponent(typeof(WheelCollider));
+		WheelCollider wheelCollider = (WheelCollider)go.AddComponent(typeof(WheelCollider));
 		wheelCollider.motorTorque = 0f;
 		wheelData.transform = wheel;
 		wheelData.curY = curY;
-		wheelData.go = gameObject;
+		wheelData.go = go;
 		wheelData.col = wheelCollider;
 		wheelData.startPos = wheel.localPosition;
 		wheelData.maxSteer = maxSteer;
@@ -233,7 +233,7 @@ public class sc_car2 : MonoBehaviour
 		engine_start = false;
 		vehicle_sc.throttle = 1;
 		// Starting the engine this way launches the car forward at a quarter of limit_speed.
-		GetComponent<Rigidbody>().velocity = transform.TransformDirection(Vector3.forward * (float)vehicle_sc.limit_speed / 4f);
+		GetComponent<Rigidbody>().velocity = transform.TransformDirection(Vector3.forward * vehicle_sc.limit_speed / 4f);
 	}
 
 	public virtual void EngineStop()
@@ -274,9 +274,9 @@ public class sc_car2 : MonoBehaviour
 		// Reapplied every step because the branches below keep moving shiftCentre to tilt the body
 		// under throttle and steer.
 		GetComponent<Rigidbody>().centerOfMass = shiftCentre;
-		float num = 0f;
-		float num2 = 0f;
-		bool flag = false;
+		float steer = 0f;
+		float throttle = 0f;
+		bool brake = false;
 		if (vehicle_sc.engine_work)
 		{
 			// A wheels[1] RPM below -10 marks the car as moving backwards.
@@ -290,52 +290,52 @@ public class sc_car2 : MonoBehaviour
 			}
 			vehicle_sc.throttle = Mathf.Clamp(vehicle_sc.throttle, -1f, 1f);
 			vehicle_sc.steer = Mathf.Clamp(vehicle_sc.steer, -1f, 1f);
-			num = vehicle_sc.steer;
-			num2 = vehicle_sc.throttle;
+			steer = vehicle_sc.steer;
+			throttle = vehicle_sc.throttle;
 			if (!(vehicle_sc.throttle != 0))
 			{
-				flag = true;
+				brake = true;
 			}
 		}
-		// Flag means braking. It is set for zero throttle with the engine running, and also for
-		// near-full steer above 80 km/h.
-		if (!(Mathf.Abs(num) < 0.9f) && !(speed <= 80f))
+		// brake is set for zero throttle with the engine running, and also for near-full steer above
+		// 80 km/h.
+		if (!(Mathf.Abs(steer) < 0.9f) && !(speed <= 80f))
 		{
-			flag = true;
+			brake = true;
 		}
-		temp_steer = Mathf.Lerp(temp_steer, num, 10f * fixedDeltaTime);
-		if ((bool)carSteer)
+		temp_steer = Mathf.Lerp(temp_steer, steer, 10f * fixedDeltaTime);
+		if (carSteer)
 		{
-			float num3 = temp_steer * 40f;
+			float angle = temp_steer * 40f;
 			Vector3 localEulerAngles = carSteer.localEulerAngles;
-			localEulerAngles.y = num3;
+			localEulerAngles.y = angle;
 			carSteer.localEulerAngles = localEulerAngles;
 		}
-		if ((num2 > 0.9f || !(num2 >= -0.9f)) && !(speed >= 10f))
+		if ((throttle > 0.9f || !(throttle >= -0.9f)) && !(speed >= 10f))
 		{
 			PlaySound();
 		}
-		if ((bool)vehicle_sc.place[0].man)
+		if (vehicle_sc.place[0].man)
 		{
 			((Animator)vehicle_sc.place[0].man.GetComponent(typeof(Animator))).SetFloat("bike_side", temp_steer);
 		}
 		// The automatic box drops into reverse only when braking below 5 km/h in first. It leaves
 		// reverse for first only under positive throttle below 5 km/h.
-		if (automatic && currentGear == 1 && !(num2 >= 0))
+		if (automatic && currentGear == 1 && !(throttle >= 0))
 		{
 			if (!(speed >= 5f))
 			{
 				ShiftDown();
 			}
 		}
-		else if (automatic && currentGear == 0 && !(num2 <= 0))
+		else if (automatic && currentGear == 0 && !(throttle <= 0))
 		{
 			if (!(speed >= 5f))
 			{
 				ShiftUp();
 			}
 		}
-		else if (automatic && !(motorRPM <= shiftUpRPM) && !(num2 <= 0f) && !flag)
+		else if (automatic && !(motorRPM <= shiftUpRPM) && !(throttle <= 0f) && !brake)
 		{
 			ShiftUp();
 		}
@@ -347,43 +347,40 @@ public class sc_car2 : MonoBehaviour
 		// gear.
 		if (currentGear == 0)
 		{
-			shiftCentre.z = (0f - num2) / 3f;
+			shiftCentre.z = -throttle / 3f;
 			// Throttle is inverted only while speed is under -10 times the reverse ratio.
 			if (!(speed >= gears[0] * -10f))
 			{
-				num2 = 0f - num2;
+				throttle = -throttle;
 			}
 		}
 		else
 		{
 			// Forward load shift shrinks with gear. For example, full throttle in gear 2 gives z =
 			// -0.25.
-			shiftCentre.z = (0f - (num2 / (float)currentGear)) / 2f;
+			shiftCentre.z = -(throttle / currentGear) / 2f;
 		}
 		// Lateral lean is steer times speed/100, limited to ±0.1.
-		shiftCentre.x = 0f - Mathf.Clamp(num * (speed / 100f), -0.1f, 0.1f);
+		shiftCentre.x = -Mathf.Clamp(steer * (speed / 100f), -0.1f, 0.1f);
 		// wantedRPM moves 10% per step toward 5500 times throttle. Full throttle from 0 reaches
 		// 550 after one step.
-		wantedRPM = 5500f * num2 * 0.1f + wantedRPM * 0.9f;
-		float num5 = 0f;
-		int num6 = 0;
-		bool flag2 = false;
-		int num7 = 0;
-		WheelData1[] array = wheels;
-		int num8 = 0;
-		int length = array.Length;
-		while (num8 < length)
+		wantedRPM = 5500f * throttle * 0.1f + wantedRPM * 0.9f;
+		float wheelRPM = 0f;
+		int driveWheels = 0;
+		bool driveGrounded = false;
+		int i = 0;
+		while (i < wheels.Length)
 		{
 			WheelHit hit = default(WheelHit);
-			WheelCollider col = array[num8].col;
-			if (array[num8].motor)
+			WheelCollider col = wheels[i].col;
+			if (wheels[i].motor)
 			{
-				if (flag && currentGear < 2)
+				if (brake && currentGear < 2)
 				{
-					num5 += num2 * idleRPM;
-					if (!(num5 <= 1f))
+					wheelRPM += throttle * idleRPM;
+					if (!(wheelRPM <= 1f))
 					{
-						shiftCentre.z = Mathf.PingPong(Time.fixedTime * (num2 * 10f), 1f) - 0.5f;
+						shiftCentre.z = Mathf.PingPong(Time.fixedTime * (throttle * 10f), 1f) - 0.5f;
 					}
 					else
 					{
@@ -392,17 +389,17 @@ public class sc_car2 : MonoBehaviour
 				}
 				else
 				{
-					num5 += col.rpm;
+					wheelRPM += col.rpm;
 				}
-				num6 ++;
+				driveWheels ++;
 			}
-			if (flag || !(num2 >= 0f))
+			if (brake || !(throttle >= 0f))
 			{
-				if (num2 < 0f || flag && (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(array[num8], wheels[2]) || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(array[num8], wheels[3])))
+				if (throttle < 0f || brake && (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(wheels[i], wheels[2]) || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(wheels[i], wheels[3])))
 				{
-					if (flag && !(num2 <= 0f))
+					if (brake && !(throttle <= 0f))
 					{
-						brackF = Mathf.Lerp(brackF, 10f, num2 * Time.fixedDeltaTime);
+						brackF = Mathf.Lerp(brackF, 10f, throttle * Time.fixedDeltaTime);
 					}
 					else
 					{
@@ -410,12 +407,12 @@ public class sc_car2 : MonoBehaviour
 					}
 					wantedRPM = 0f;
 					col.brakeTorque = brakeTorque;
-					array[num8].rotation = curRotation;
+					wheels[i].rotation = curRotation;
 				}
 			}
 			else
 			{
-				if (num2 == 0f)
+				if (throttle == 0f)
 				{
 					col.brakeTorque = 200f;
 				}
@@ -438,7 +435,7 @@ public class sc_car2 : MonoBehaviour
 				{
 					brackF = Mathf.Lerp(brackF, 0f, 0.01f);
 				}
-				curRotation = array[num8].rotation;
+				curRotation = wheels[i].rotation;
 			}
 			WheelFrictionCurve forwardFriction = col.forwardFriction;
 			forwardFriction.extremumSlip = 0.5f;
@@ -454,40 +451,37 @@ public class sc_car2 : MonoBehaviour
 			sidewaysFriction.stiffness = 5f;
 			// RPM times 360/60 gives degrees per second. Repeat keeps the visual roll angle within
 			// 0–360.
-			array[num8].rotation = Mathf.Repeat(array[num8].rotation + fixedDeltaTime * col.rpm * 360f / 60f, 360f);
-			array[num8].transform.localRotation = Quaternion.Euler(array[num8].rotation, col.steerAngle, 0f);
-			Vector3 localPosition = array[num8].transform.localPosition;
+			wheels[i].rotation = Mathf.Repeat(wheels[i].rotation + fixedDeltaTime * col.rpm * 360f / 60f, 360f);
+			wheels[i].transform.localRotation = Quaternion.Euler(wheels[i].rotation, col.steerAngle, 0f);
+			Vector3 localPosition = wheels[i].transform.localPosition;
 			if (col.GetGroundHit(out hit))
 			{
 				// Places the wheel mesh so its centre sits one collider radius above the contact
 				// point. It never goes higher than its resting local height curY.
-				localPosition.y = localPosition.y - (Vector3.Dot(array[num8].transform.position - hit.point, Vector3.up / transform.lossyScale.x) - col.radius);
-				localPosition.y = Mathf.Clamp(localPosition.y, -10f, array[num8].curY);
-				bool local = flag2;
-				if (!local)
+				localPosition.y = localPosition.y - (Vector3.Dot(wheels[i].transform.position - hit.point, Vector3.up / transform.lossyScale.x) - col.radius);
+				localPosition.y = Mathf.Clamp(localPosition.y, -10f, wheels[i].curY);
+				if (!driveGrounded)
 				{
-					local = array[num8].motor;
+					driveGrounded = wheels[i].motor;
 				}
-				flag2 = local;
 			}
 			else
 			{
 				// With no ground contact the mesh hangs at full suspension droop.
-				localPosition.y = array[num8].startPos.y - suspensionDistance;
+				localPosition.y = wheels[i].startPos.y - suspensionDistance;
 			}
-			num7 ++;
-			array[num8].transform.localPosition = localPosition;
-			num8 ++;
+			wheels[i].transform.localPosition = localPosition;
+			i ++;
 
 		}
 		// Averages over drive wheels. With a single drive wheel the sum is used as is.
-		if (num6 > 1)
+		if (driveWheels > 1)
 		{
-			num5 /= num6;
+			wheelRPM /= driveWheels;
 		}
 		// Motor RPM follows the averaged drive-wheel RPM times the gear ratio with 5% weight per
 		// step. For example, 1000 wheel RPM at ratio 3 pulls 2000 RPM toward 3000, giving 2050.
-		motorRPM = 0.95f * motorRPM + 0.05f * Mathf.Abs(num5 * gears[currentGear]);
+		motorRPM = 0.95f * motorRPM + 0.05f * Mathf.Abs(wheelRPM * gears[currentGear]);
 		// Anything over 5500 drops back to 5200 rather than clamping to 5500, so the value dips
 		// slightly at the top.
 		if (!(motorRPM <= 5500f))
@@ -497,71 +491,68 @@ public class sc_car2 : MonoBehaviour
 		// The efficiency index is the RPM band. For example, 3000 RPM with a step of 250 gives
 		// index 12. It is clamped to the table, so an empty efficiencyTable leaves index -1 and
 		// faults.
-		int num9 = (int)(motorRPM / efficiencyTableStep);
-		if (num9 >= efficiencyTable.Length)
+		int efficiencyIndex = (int)(motorRPM / efficiencyTableStep);
+		if (efficiencyIndex >= efficiencyTable.Length)
 		{
-			num9 = efficiencyTable.Length - 1;
+			efficiencyIndex = efficiencyTable.Length - 1;
 		}
-		if (num9 < 0)
+		if (efficiencyIndex < 0)
 		{
-			num9 = 0;
+			efficiencyIndex = 0;
 		}
 		// Drive torque is the base torque scaled by gear ratio and band efficiency. It is only
 		// reached by wheels spinning slower than wantedRPM.
-		float num10 = torque * gears[currentGear] * efficiencyTable[num9];
-		int num11 = 0;
-		WheelData1[] array2 = wheels;
-		int num12 = 0;
-		int length2 = array2.Length;
-		while (num12 < length2)
+		float driveTorque = torque * gears[currentGear] * efficiencyTable[efficiencyIndex];
+		int j = 0;
+		while (j < wheels.Length)
 		{
-			WheelCollider col2 = array2[num12].col;
-			if (array2[num12].motor)
+			WheelCollider col = wheels[j].col;
+			if (wheels[j].motor)
 			{
 				// A drive wheel spinning faster than wantedRPM gets no torque. This is what caps
 				// the rev range for a given throttle.
-				if (!(Mathf.Abs(col2.rpm) <= Mathf.Abs(wantedRPM)))
+				if (!(Mathf.Abs(col.rpm) <= Mathf.Abs(wantedRPM)))
 				{
-					col2.motorTorque = 0f;
+					col.motorTorque = 0f;
 				}
 				else
 				{
-					float motorTorque = col2.motorTorque;
+					float motorTorque = col.motorTorque;
 					real_torque = speed;
 					// Torque eases toward the target by 10% per step. It is cut entirely while
 					// braking or at or above limit_speed.
-					if (!flag && !(speed >= (float)vehicle_sc.limit_speed))
+					if (!brake && !(speed >= vehicle_sc.limit_speed))
 					{
-						col2.motorTorque = motorTorque * 0.9f + num10 * 0.1f;
+						col.motorTorque = motorTorque * 0.9f + driveTorque * 0.1f;
 					}
 					else
 					{
-						col2.motorTorque = 0f;
+						col.motorTorque = 0f;
 					}
 				}
 			}
-			if (flag)
+			if (brake)
 			{
 				// While braking, steer eases toward full lock by 2% per step instead of the
 				// speed-reduced angle.
-				col2.steerAngle = Mathf.Lerp(col2.steerAngle, num * array2[num12].maxSteer, 0.02f);
+				col.steerAngle = Mathf.Lerp(col.steerAngle, steer * wheels[j].maxSteer, 0.02f);
 			}
 			else
 			{
 				// Steering lock shrinks with speed. For example, at 100 km/h, scale 1 and
 				// maxSteerAngle 25, the divisor is 4, so a wheel gets a quarter of its maxSteer.
 				// At up to 25 km/h the divisor stays 1.
-				float num13 = Mathf.Clamp(speed / transform.lossyScale.x / maxSteerAngle, 1f, maxSteerAngle);
-				col2.steerAngle = num * (array2[num12].maxSteer / num13);
+				float divisor = Mathf.Clamp(speed / transform.lossyScale.x / maxSteerAngle, 1f, maxSteerAngle);
+				col.steerAngle = steer * (wheels[j].maxSteer / divisor);
 			}
-			num12 ++;
+			j ++;
 		}
 		if (sound_engine != null)
 		{
 			// Pitch rises 0.5 from idle to shiftUpRPM. With 700 and 4000, 4000 RPM gives 1.5. It
 			// never goes below 1.
-			float num14 = Mathf.Clamp(1f + (motorRPM - idleRPM) / (shiftUpRPM - idleRPM) * 0.5f, 1f, 10f);
-			sound_engine.pitch = num14;
+			float pitch = Mathf.Clamp(1f + (motorRPM - idleRPM) / (shiftUpRPM - idleRPM) * 0.5f, 1f, 10f);
+			sound_engine.pitch = pitch;
 			sound_engine.volume = Mathf.MoveTowards(sound_engine.volume, 1f, 0.02f);
 		}
 	}
@@ -573,23 +564,23 @@ public class sc_car2 : MonoBehaviour
 		{
 			return;
 		}
-		float num = _collision.relativeVelocity.magnitude;
+		float impactSpeed = _collision.relativeVelocity.magnitude;
 		// Only bodies heavier than 100 push this car down.
-		if ((bool)_collision.rigidbody && !(_collision.rigidbody.mass <= 100f))
+		if (_collision.rigidbody && !(_collision.rigidbody.mass <= 100f))
 		{
-			GetComponent<Rigidbody>().AddForceAtPosition(Vector3.down * (GetComponent<Rigidbody>().mass * 5f + num * 5000f), _collision.contacts[0].point);
+			GetComponent<Rigidbody>().AddForceAtPosition(Vector3.down * (GetComponent<Rigidbody>().mass * 5f + impactSpeed * 5000f), _collision.contacts[0].point);
 		}
 		// Above 5 m/s against a rigidbody, damage is 5 per m/s and crash volume is 0.02 per m/s.
 		// At 20 m/s that is 100 damage at volume 0.4.
-		if (!(num <= 5f) && (bool)_collision.transform.GetComponent<Rigidbody>())
+		if (!(impactSpeed <= 5f) && _collision.transform.GetComponent<Rigidbody>())
 		{
 			if (vehicle_sc.health_bar)
 			{
-				vehicle_sc.Damage(num * 5f, null);
+				vehicle_sc.Damage(impactSpeed * 5f, null);
 			}
 			// Requires a non-empty sound_car_crush array, since Range(0, 0) would index out of
 			// bounds.
-			AudioSource.PlayClipAtPoint(game_sc.sound_car_crush[UnityEngine.Random.Range(0, game_sc.sound_car_crush.Length)], _collision.contacts[0].point, num * 0.02f);
+			AudioSource.PlayClipAtPoint(game_sc.sound_car_crush[UnityEngine.Random.Range(0, game_sc.sound_car_crush.Length)], _collision.contacts[0].point, impactSpeed * 0.02f);
 		}
 	}
 
@@ -629,12 +620,10 @@ public class sc_car2 : MonoBehaviour
 
 	public virtual void LoadFriction()
 	{
-		int num = 0;
-		WheelData1[] array = wheels;
-		int length = array.Length;
-		while (num < length)
+		int i = 0;
+		while (i < wheels.Length)
 		{
-			WheelCollider col = array[num].col;
+			WheelCollider col = wheels[i].col;
 			col.suspensionDistance = suspensionDistance;
 			JointSpring suspensionSpring = col.suspensionSpring;
 			suspensionSpring.spring = springs;
@@ -652,7 +641,7 @@ public class sc_car2 : MonoBehaviour
 			sidewaysFriction.asymptoteSlip = 2f;
 			sidewaysFriction.stiffness = stiffness;
 			col.sidewaysFriction = sidewaysFriction;
-			num++;
+			i++;
 		}
 	}
 }
