@@ -171,12 +171,12 @@ public class sc_motobike_js : MonoBehaviour
 		wheelCollider.transform.eulerAngles = transform.eulerAngles;
 		// The curY argument is overwritten here; the rest height always comes from the axle.
 		curY = axle.localPosition.y;
-		((Transform)wheel).gameObject.AddComponent(typeof(WheelCollider));
+		wheel.gameObject.AddComponent(typeof(WheelCollider));
 		WheelCollider wheelCol = (WheelCollider)wheelCollider.AddComponent(typeof(WheelCollider));
-		wheelCol.transform.localScale = ((Transform)wheel).transform.localScale;
-		wheelCol.radius = ((WheelCollider)((Transform)wheel).transform.GetComponent(typeof(WheelCollider))).radius;
-		Object.Destroy((WheelCollider)((Transform)wheel).transform.GetComponent(typeof(WheelCollider)));
-		wheelCol.motorTorque = (float)0;
+		wheelCol.transform.localScale = wheel.transform.localScale;
+		wheelCol.radius = ((WheelCollider)wheel.transform.GetComponent(typeof(WheelCollider))).radius;
+		Object.Destroy((WheelCollider)wheel.transform.GetComponent(typeof(WheelCollider)));
+		wheelCol.motorTorque = 0f;
 		_data.transform = wheel;
 		_data.axle = axle;
 		_data.curY = curY;
@@ -244,17 +244,15 @@ public class sc_motobike_js : MonoBehaviour
 		efficiencyTable[21] = 0.05f;
 		wheels = new WheelData[2];
 		steerRot = bikeSteer.eulerAngles;
-		bool _flag;
+		bool frontMotor;
 		// The front wheel is driven for Front or All, the rear wheel for Back or All.
-		if(!(_flag = (wheelDrive == JWheelDrive.Front)))
-			_flag = (wheelDrive == JWheelDrive.All);
-		bool move1 = _flag;
-		bool _flag1;
-		if(!(_flag1 = (wheelDrive == JWheelDrive.Back)))
-			_flag1 = (wheelDrive == JWheelDrive.All);
-		bool move2 = _flag1;
-		wheels[0] = SetWheelParams(wheelFront, axleFront, maxSteerAngle, move1, axleFront.localPosition.y);
-		wheels[1] = SetWheelParams(wheelBack, axlelBack, 0, move2, axlelBack.localPosition.y);
+		if(!(frontMotor = (wheelDrive == JWheelDrive.Front)))
+			frontMotor = (wheelDrive == JWheelDrive.All);
+		bool backMotor;
+		if(!(backMotor = (wheelDrive == JWheelDrive.Back)))
+			backMotor = (wheelDrive == JWheelDrive.All);
+		wheels[0] = SetWheelParams(wheelFront, axleFront, maxSteerAngle, frontMotor, axleFront.localPosition.y);
+		wheels[1] = SetWheelParams(wheelBack, axlelBack, 0, backMotor, axlelBack.localPosition.y);
 		foreach(WheelData w in wheels)
 		{
 			WheelCollider col = w.col;
@@ -267,14 +265,14 @@ public class sc_motobike_js : MonoBehaviour
 				col.radius = wheelRadius;
 			col.mass = wheelWeight;
 			WheelFrictionCurve fc = col.forwardFriction;
-			fc.asymptoteValue = (float)5000;
-			fc.extremumSlip = (float)2;
-			fc.asymptoteSlip = (float)20;
+			fc.asymptoteValue = 5000f;
+			fc.extremumSlip = 2f;
+			fc.asymptoteSlip = 20f;
 			fc.stiffness = stiffness;
 			col.forwardFriction = fc;
 			fc = col.sidewaysFriction;
-			fc.asymptoteValue = (float)7500;
-			fc.asymptoteSlip = (float)2;
+			fc.asymptoteValue = 7500f;
+			fc.asymptoteSlip = 2f;
 			fc.stiffness = swyStiffness;
 			col.sidewaysFriction = fc;
 		}
@@ -351,7 +349,7 @@ public class sc_motobike_js : MonoBehaviour
 		foreach(WheelData w in wheels)
 		{
 			w.col.brakeTorque = index;
-			w.col.motorTorque = (float)0;
+			w.col.motorTorque = 0f;
 		}
 	}
 	
@@ -457,7 +455,7 @@ public class sc_motobike_js : MonoBehaviour
 		GetComponent<Rigidbody>().centerOfMass = shiftCentre;
 		float steer = 0;
 		float throttle = 0;
-		bool flag = false;
+		bool fullStop = false;
 		// A front wheel turning below -5 rpm marks the bike as rolling backwards.
 		if(wheels[0].col.rpm < -5) vehicle_sc.back_speed = true;
 		else vehicle_sc.back_speed = false;
@@ -482,15 +480,15 @@ public class sc_motobike_js : MonoBehaviour
 			steer = vehicle_sc.steer;
 			throttle = vehicle_sc.throttle;
 			//определяем полный стоп
-			if(vehicle_sc.throttle==0) flag = true;
+			if(vehicle_sc.throttle==0) fullStop = true;
 		}
 
 		steer2 = Mathf.LerpAngle(steer2,steer*maxSteerAngle,Time.deltaTime*5);
 		if(bikeSteer) bikeSteer.localEulerAngles = new Vector3(steerRot.x,Mathf.LerpAngle(bikeSteer.localEulerAngles.y,wheels[0].col.steerAngle,0.2f),steerRot.z);
-		Vector3 _v3 = transform.eulerAngles;
+		Vector3 euler = transform.eulerAngles;
 		// Lean angle = -steer2 × maxTurn × speed/100 (capped at 1): steer2 20°, maxTurn 1.5, 50
 		// km/h gives -15°.
-		_v3.z = Mathf.LerpAngle(_v3.z,-steer2*maxTurn * Mathf.Clamp(speed/100,0,1),0.1f*stand_force);
+		euler.z = Mathf.LerpAngle(euler.z,-steer2*maxTurn * Mathf.Clamp(speed/100,0,1),0.1f*stand_force);
 		//делаем анимацию
 		angle = Functions.AngleSingle180(transform.localEulerAngles.z);
 		if(vehicle_sc.place[0].man)
@@ -500,7 +498,7 @@ public class sc_motobike_js : MonoBehaviour
 			((Animator)vehicle_sc.place[0].man.GetComponent(typeof(Animator))).SetFloat("magnitude",move);
 		}
 		// The lean is not applied after a crash, so the bike can fall freely.
-		if(crash == false) transform.eulerAngles = _v3;
+		if(crash == false) transform.eulerAngles = euler;
 		//автоматическое переключение передач
 		if(automatic == true && currentGear == 1 && throttle < 0)
 		{
@@ -510,7 +508,7 @@ public class sc_motobike_js : MonoBehaviour
 		{
 			if(speed < 5) ShiftUp();
 		}
-		else if(automatic == true && motorRPM > shiftUpRPM && throttle > 0 && flag == false) ShiftUp();
+		else if(automatic == true && motorRPM > shiftUpRPM && throttle > 0 && fullStop == false) ShiftUp();
 		else if(automatic == true && motorRPM < shiftDownRPM && currentGear > 1) ShiftDown();
 		if(currentGear == 0)
 		{
@@ -523,9 +521,7 @@ public class sc_motobike_js : MonoBehaviour
 		// wantedRPM moves 10% per step toward 5500 × throttle.
 		wantedRPM = 5500.0f * throttle * 0.1f + wantedRPM*0.9f;
 		float rpm = 0;
-		int ri = 0;
-		bool _flag = false;
-		int li = 0;
+		int drivenWheels = 0;
 		foreach(WheelData w in wheels)
 		{
 			WheelHit wh = new WheelHit();
@@ -534,22 +530,22 @@ public class sc_motobike_js : MonoBehaviour
 			if(w.motor)
 			{
 				//если стоим и ускоряемся
-				if(flag == true && currentGear == 1)
+				if(fullStop == true && currentGear == 1)
 				{
 					rpm += throttle * idleRPM;
 					if(rpm > 1) shiftCentre.z = Mathf.PingPong(Time.time*(throttle*5), 0.5f) - 0.25f;
 					else shiftCentre.z = 0;
 				}
 				else rpm += col.rpm;
-				ri += 1;
+				drivenWheels += 1;
 			}
-			if(flag == true || throttle < 0)
+			if(fullStop == true || throttle < 0)
 			{
 				// Negative throttle brakes both wheels; at a standstill only the rear wheel is
 				// braked.
-				if(throttle < 0 || (flag == true && w == wheels[1]))
+				if(throttle < 0 || (fullStop == true && w == wheels[1]))
 				{
-					if(flag == true && throttle > 0) brackF = Mathf.Lerp(brackF,10,throttle*fdt);
+					if(fullStop == true && throttle > 0) brackF = Mathf.Lerp(brackF,10,throttle*fdt);
 					else brackF = Mathf.Lerp(brackF,5,0.2f*fdt);
 					wantedRPM = 0;
 					col.brakeTorque = brakeTorque;
@@ -571,15 +567,14 @@ public class sc_motobike_js : MonoBehaviour
 			shiftCentre.y = -0.6f;
 			// rpm × 360/60 is degrees per second: 60 rpm turns 360°/s, wrapped to 0..360.
 			w.rotation = Mathf.Repeat(w.rotation + Time.deltaTime * col.rpm * 360.0f / 60.0f, 360.0f);
-			w.transform.localRotation = Quaternion.Euler(w.rotation, (float)0, (float)0);
-			Vector3 _v31 = w.axle.localPosition;
+			w.transform.localRotation = Quaternion.Euler(w.rotation, 0f, 0f);
+			Vector3 axlePos = w.axle.localPosition;
 			if(col.GetGroundHit (out wh))
 			{
 				// The axle drops by the distance from wheel centre to contact minus the radius. It
 				// never rises above its rest height curY.
-				_v31.y = _v31.y - (Vector3.Dot(w.transform.position - wh.point, Vector3.up / transform.lossyScale.x) - col.radius);
-				_v31.y = Mathf.Clamp (_v31.y,-10,w.curY);
-				if(_flag == false) _flag = w.motor;
+				axlePos.y = axlePos.y - (Vector3.Dot(w.transform.position - wh.point, Vector3.up / transform.lossyScale.x) - col.radius);
+				axlePos.y = Mathf.Clamp (axlePos.y,-10,w.curY);
 				if(crash == false) GetComponent<Rigidbody>().angularDrag = 10;
 				else GetComponent<Rigidbody>().angularDrag = 0;
 				groundHit = true;
@@ -591,13 +586,12 @@ public class sc_motobike_js : MonoBehaviour
 				// Each airborne wheel adds 1000 downward force per step and hangs at full
 				// suspension drop.
 				GetComponent<Rigidbody>().AddForce(0,-1000,0);
-				_v31.y = w.startPos.y - suspensionDistance;
+				axlePos.y = w.startPos.y - suspensionDistance;
 			}
-			li += 1;
-			w.axle.localPosition = _v31;
+			w.axle.localPosition = axlePos;
 		}
 		// RPM is averaged only over the driven wheels.
-		if(ri > 1) rpm = rpm / ri;
+		if(drivenWheels > 1) rpm = rpm / drivenWheels;
 		// Engine RPM moves 5% per step toward wheel rpm × gear ratio. Above 5500 it drops back to
 		// 5200.
 		motorRPM = 0.95f*motorRPM + 0.05f*Mathf.Abs(rpm*gears[currentGear]);
@@ -616,15 +610,14 @@ public class sc_motobike_js : MonoBehaviour
 			{
 				// Drive is cut once the wheel turns faster than wantedRPM. Otherwise torque eases
 				// 10% per step toward newTorque, and is zero at a standstill or at limit_speed.
-				if(Mathf.Abs(col.rpm) > Mathf.Abs(wantedRPM)) col.motorTorque = (float)0;
+				if(Mathf.Abs(col.rpm) > Mathf.Abs(wantedRPM)) col.motorTorque = 0f;
 				else
 				{
-					float currentMft = col.motorTorque;
-					if(flag == false && speed < vehicle_sc.limit_speed) col.motorTorque = currentMft * 0.9f + newTorque * 0.1f;
-					else col.motorTorque = (float)0;
+					if(fullStop == false && speed < vehicle_sc.limit_speed) col.motorTorque = col.motorTorque * 0.9f + newTorque * 0.1f;
+					else col.motorTorque = 0f;
 				}
 			}
-			if(flag == true) col.steerAngle = Mathf.Lerp(col.steerAngle,steer*w.maxSteer,0.1f);
+			if(fullStop == true) col.steerAngle = Mathf.Lerp(col.steerAngle,steer*w.maxSteer,0.1f);
 			else
 			{
 				// Steering lock shrinks with speed: at 70 km/h and scale 1 the divisor is 2, half
