@@ -116,14 +116,14 @@ public class sc_car : MonoBehaviour
         // entries set in the editor come first. With an empty inspector array the table is 0, 20,
         // 50, 90, 130, the vehicle's max_speed, then 600. It runs once in Start; calling it again
         // would append another seven entries.
-        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), ((Array)this.gear_speed_max), new float[1]));
-        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), ((Array)this.gear_speed_max), new float[] { 20f }));
-        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), ((Array)this.gear_speed_max), new float[] { 50f }));
-        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), ((Array)this.gear_speed_max), new float[] { 90f }));
-        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), ((Array)this.gear_speed_max), new float[] { 130f }));
+        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), this.gear_speed_max, new float[1]));
+        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), this.gear_speed_max, new float[] { 20f }));
+        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), this.gear_speed_max, new float[] { 50f }));
+        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), this.gear_speed_max, new float[] { 90f }));
+        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), this.gear_speed_max, new float[] { 130f }));
         // This entry reads vehicle_sc, so GetComponent for sc_vehicle must already have run above.
-        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), ((Array)this.gear_speed_max), new float[] { this.vehicle_sc.max_speed }));
-        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), ((Array)this.gear_speed_max), new float[] { 600f }));
+        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), this.gear_speed_max, new float[] { this.vehicle_sc.max_speed }));
+        this.gear_speed_max = ((float[])RuntimeServices.AddArrays(typeof(float), this.gear_speed_max, new float[] { 600f }));
     }
 
     public virtual void Update()
@@ -133,7 +133,6 @@ public class sc_car : MonoBehaviour
         RaycastHit hit;
         Vector3 pos;
         int i;
-        ClassWheel[] items;
         int count;
         if (SceneManager.GetActiveScene().name != "Menu")
         {
@@ -184,10 +183,9 @@ public class sc_car : MonoBehaviour
         // Only the first wheel drives the skid sound.
         this.SkidAudio(this.wheel[0].collider);
         i = 0;
-        items = this.wheel;
-        for (count = ((Array)items).Length; i < count; ++i)
+        for (count = this.wheel.Length; i < count; ++i)
         {
-            item = items[i];
+            item = this.wheel[i];
             if (item.motor)
             {
                 // With several motor wheels, the last one in the array decides rpm.
@@ -414,7 +412,7 @@ public class sc_car : MonoBehaviour
             }
             // Appends, so any wheels already in the inspector array stay in front of the loaded
             // ones.
-            this.wheel = ((ClassWheel[])RuntimeServices.AddArrays(typeof(ClassWheel), ((Array)this.wheel), new ClassWheel[] { w }));
+            this.wheel = ((ClassWheel[])RuntimeServices.AddArrays(typeof(ClassWheel), this.wheel, new ClassWheel[] { w }));
         }
     }
 
@@ -424,14 +422,12 @@ public class sc_car : MonoBehaviour
     /// </summary>
     public virtual void StopVehicle(float index)
     {
-        ClassWheel[] wheels;
         this.doing = "Stop";
         this.vehicle_sc.throttle = 0;
-        wheels = this.wheel;
-        for (int i = 0; i < wheels.Length; ++i)
+        for (int i = 0; i < this.wheel.Length; ++i)
         {
-            wheels[i].collider.brakeTorque = index;
-            wheels[i].collider.motorTorque = 0;
+            this.wheel[i].collider.brakeTorque = index;
+            this.wheel[i].collider.motorTorque = 0;
         }
     }
 
@@ -514,7 +510,7 @@ public class sc_car : MonoBehaviour
                         // car's own wheel colliders. Volume is 0.02 per m/s, so 25 m/s gives 0.5.
                         if (!(hitSpeed <= 5))
                         {
-                            if (!RuntimeServices.EqualityOperator(((object)_collision.contacts[0].thisCollider).GetType(), typeof(WheelCollider)))
+                            if (!RuntimeServices.EqualityOperator(_collision.contacts[0].thisCollider.GetType(), typeof(WheelCollider)))
                             {
                                 AudioSource.PlayClipAtPoint(
                                 this.game_sc.sound_car_crush[UnityEngine.Random.Range(0, (this.game_sc.sound_car_crush).Length)],

@@ -143,8 +143,8 @@ public class sc_helecopter : MonoBehaviour {
 	}
 
 	public virtual void Death () {
-		((sc_player)(((sc_vehicle)GetComponent(typeof(sc_vehicle))).game_sc.transform.GetComponent(typeof(sc_player)) as sc_player)).MoneyAdd(2000);
-		((sc_helekop_bot)(GetComponent(typeof(sc_helekop_bot)) as sc_helekop_bot)).enabled = false;
+		(((sc_vehicle)GetComponent(typeof(sc_vehicle))).game_sc.transform.GetComponent(typeof(sc_player)) as sc_player).MoneyAdd(2000);
+		(GetComponent(typeof(sc_helekop_bot)) as sc_helekop_bot).enabled = false;
 		vehicle_sc.fire = false;
 	}
 

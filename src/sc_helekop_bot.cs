@@ -102,7 +102,6 @@ public class sc_helekop_bot : MonoBehaviour
             //назначем угол вращения рулевого двигателя
             if (helecopter_sc.normalized == false) vehicle_sc.rotate.y = target_angle.y;
             //набор высоты
-            float height_diff = Mathf.Abs(height - transform.position.y);
             if (transform.position.y < height)
             {
                 //облегчаем работу для главного движка

@@ -37,9 +37,9 @@ public class sc_vehicle_weapon : MonoBehaviour {
 					if (Functions.AngleSingle180 (transform.localEulerAngles.z) < 90) {
 						if (Functions.AngleSingle180 (transform.localEulerAngles.z) > -90) {
 							if (vehicle_sc.engine_work && !w.rocket) {
-								Vector3 lookPos = Quaternion.LookRotation(vehicle_sc.target_pos - w.turret_point.position).eulerAngles;
+								Vector3 lookAngles = Quaternion.LookRotation(vehicle_sc.target_pos - w.turret_point.position).eulerAngles;
 								Vector3 rot = Vector3.zero;
-								rot = Functions.Angle180(w.turret_point.eulerAngles - lookPos);
+								rot = Functions.Angle180(w.turret_point.eulerAngles - lookAngles);
 								
 								if (rot.y > 0) {
 									// Each frame's step is the remaining yaw error times
@@ -61,17 +61,17 @@ public class sc_vehicle_weapon : MonoBehaviour {
 									// The limit is checked before stepping, so pitch can pass
 									// angle.x or angle.y by one step.
 									if (Functions.AngleSingle180(w.turret_point.localEulerAngles.x) > -w.angle.x) {
-										float tY = w.turret_point.localEulerAngles.x - Mathf.Abs(rot.x*turret_speed)/100;
+										float tX = w.turret_point.localEulerAngles.x - Mathf.Abs(rot.x*turret_speed)/100;
 										Vector3 rot1 = w.turret_point.localEulerAngles;
-										rot1.x = tY;
+										rot1.x = tX;
 										w.turret_point.localEulerAngles = rot1;
 									}
 									
 								} else if (rot.x < 0) {
 									if (Functions.AngleSingle180(w.turret_point.localEulerAngles.x) < w.angle.y) {
-										float tY = w.turret_point.localEulerAngles.x + Mathf.Abs(rot.x*turret_speed)/100;
+										float tX = w.turret_point.localEulerAngles.x + Mathf.Abs(rot.x*turret_speed)/100;
 										Vector3 rot1 = w.turret_point.localEulerAngles;
-										rot1.x = tY;
+										rot1.x = tX;
 										w.turret_point.localEulerAngles = rot1;
 									}
 								}
@@ -83,9 +83,9 @@ public class sc_vehicle_weapon : MonoBehaviour {
 									w.turret.localEulerAngles = rot1;
 								}
 								if (w.dulo != null) {
-									float tY = w.turret_point.localEulerAngles.x;
+									float tX = w.turret_point.localEulerAngles.x;
 									Vector3 rot1 = w.dulo.localEulerAngles;
-									rot1.x = tY;
+									rot1.x = tX;
 									w.dulo.localEulerAngles = rot1;
 								}
 							}
@@ -143,10 +143,10 @@ public class sc_vehicle_weapon : MonoBehaviour {
 		}
 		
 		Quaternion rot = Quaternion.LookRotation(ray_vector - w.shoot_point.position);
-		Transform bullets = (Transform)Instantiate(w.bullet, w.shoot_point.position, rot );
+		Transform bullet = (Transform)Instantiate(w.bullet, w.shoot_point.position, rot );
 		
-		sc_bullet bullet_script = bullets.GetComponent(typeof(sc_bullet)) as sc_bullet;
-		bullets.localEulerAngles = bullets.localEulerAngles + new Vector3(return1,return2,0);
+		sc_bullet bullet_script = bullet.GetComponent(typeof(sc_bullet)) as sc_bullet;
+		bullet.localEulerAngles = bullet.localEulerAngles + new Vector3(return1,return2,0);
 		
 		bullet_script.power = w.power;
 		bullet_script.exp_radius = w.exp_radius;
