@@ -67,18 +67,18 @@ public class sc_rb_cross : MonoBehaviour
                         {
                             Transform point = roadline.road_line[i].motion[j].point[k];
                             // Lifted 2 units so the markers sit above the road surface.
-                            Vector3 point1 = point.position + new Vector3(0, 2, 0);
+                            Vector3 vpos = point.position + new Vector3(0, 2, 0);
                             // These two lines form an arrowhead 30 degrees either side of the
                             // point's heading. Their length is 2 * direction, so a negative
                             // direction points the arrow the other way.
-                            Gizmos.DrawLine(point1, RotPos(point1, 90 + point.eulerAngles.y + 30, 2 * roadline.road_line[i].motion[j].direction));
-                            Gizmos.DrawLine(point1, RotPos(point1, 90 + point.eulerAngles.y - 30, 2 * roadline.road_line[i].motion[j].direction));
+                            Gizmos.DrawLine(vpos, RotPos(vpos, 90 + point.eulerAngles.y + 30, 2 * roadline.road_line[i].motion[j].direction));
+                            Gizmos.DrawLine(vpos, RotPos(vpos, 90 + point.eulerAngles.y - 30, 2 * roadline.road_line[i].motion[j].direction));
                             // Every lane point must carry an sc_rb_point component, because
                             // GetComponent is dereferenced here without a check.
                             for (int t = 0; t < ((sc_rb_point)roadline.road_line[i].motion[j].point[k].GetComponent(typeof(sc_rb_point))).point.Count; t++)
                             {
-                                Transform point2 = ((sc_rb_point)roadline.road_line[i].motion[j].point[k].GetComponent(typeof(sc_rb_point))).point[t];
-								if (point && point2) Gizmos.DrawLine(point1, point2.position + new Vector3(0, 2, 0));
+                                Transform dir_point = ((sc_rb_point)roadline.road_line[i].motion[j].point[k].GetComponent(typeof(sc_rb_point))).point[t];
+								if (point && dir_point) Gizmos.DrawLine(vpos, dir_point.position + new Vector3(0, 2, 0));
                             }
                         }
                     }
@@ -204,9 +204,8 @@ public class sc_rb_cross : MonoBehaviour
         // on x for indices 2 and 3.
         if (roadline.point_centr[0])
         {
-            int z = _width2;
             Vector3 pos = roadline.point_centr[0].localPosition;
-            pos.z = z;
+            pos.z = _width2;
             roadline.point_centr[0].localPosition = pos;
         }
         if (roadline.point_centr[1])
@@ -218,9 +217,8 @@ public class sc_rb_cross : MonoBehaviour
         }
         if (roadline.point_centr[2])
         {
-            int x = _width1;
             Vector3 pos = roadline.point_centr[2].localPosition;
-            pos.x = x;
+            pos.x = _width1;
             roadline.point_centr[2].localPosition = pos;
         }
         if (roadline.point_centr.Length > 3 && roadline.point_centr[3])
@@ -346,9 +344,9 @@ public class sc_rb_cross : MonoBehaviour
             Transform target = (Transform)Instantiate(_traffic, point_traffic[i].position, point_traffic[i].rotation);
             // The light's yaw is rotated further by the local yaw of the matching line transform.
             float correct = target.eulerAngles.y + line[i].localEulerAngles.y;
-            Vector3 line_esteq = target.eulerAngles;
-            line_esteq.y = correct;
-            target.eulerAngles = line_esteq;
+            Vector3 euler = target.eulerAngles;
+            euler.y = correct;
+            target.eulerAngles = euler;
             target.parent = _parent;
             traffic[i] = target;
             // The prefab must have a child named "collider" that carries a BoxCollider.
@@ -360,9 +358,8 @@ public class sc_rb_cross : MonoBehaviour
             if (i == 0)
             {
                 scale = _rb_script.motion_point1 * _rb_script.road_width * 2 / (_rb_script.motion_point1 + _rb_script.motion_point2) - 3;
-                float size_x = scale;
                 Vector3 size = t_light_collider.size;
-                size.x = size_x;
+                size.x = scale;
                 t_light_collider.size = size;
                 // With the centre at half the size, the box runs from the pivot toward +x instead
                 // of spreading both ways.
@@ -375,9 +372,8 @@ public class sc_rb_cross : MonoBehaviour
             if (i == 1)
             {
                 scale = _rb_script.motion_point2 * _rb_script.road_width * 2 / (_rb_script.motion_point1 + _rb_script.motion_point2) - 3;
-                float size_x = scale;
                 Vector3 size = t_light_collider.size;
-                size.x = size_x;
+                size.x = scale;
                 t_light_collider.size = size;
                 float center_x = scale / 2;
                 Vector3 center = t_light_collider.center;
@@ -390,9 +386,8 @@ public class sc_rb_cross : MonoBehaviour
             if (i == 2)
             {
                 scale = _rb_script.motion_point2_1 * _rb_script.cross_width * 2 / (_rb_script.motion_point2_1 + _rb_script.motion_point2_2) - 3;
-                float size_x = scale;
                 Vector3 size = t_light_collider.size;
-                size.x = size_x;
+                size.x = scale;
                 t_light_collider.size = size;
                 float center_x = scale / 2;
                 Vector3 center = t_light_collider.center;
@@ -403,9 +398,8 @@ public class sc_rb_cross : MonoBehaviour
             if (i == 3)
             {
                 scale = _rb_script.motion_point2_2 * _rb_script.cross_width * 2 / (_rb_script.motion_point2_1 + _rb_script.motion_point2_2) - 3;
-                float size_x = scale;
                 Vector3 size = t_light_collider.size;
-                size.x = size_x;
+                size.x = scale;
                 t_light_collider.size = size;
                 float center_x = scale / 2;
                 Vector3 center = t_light_collider.center;
@@ -423,7 +417,7 @@ public class sc_rb_cross : MonoBehaviour
     {
         float scale; scale = 0;
         Transform znak = null;
-        Transform[] target2 = new Transform[point_traffic.Length];
+        Transform[] colliders = new Transform[point_traffic.Length];
         for (int i = 0; i < point_traffic.Length; i++)
         {
             if (i <= 1)
@@ -434,21 +428,20 @@ public class sc_rb_cross : MonoBehaviour
             // The sign is placed 0.8 units lower than the traffic-light position.
             Transform target = (Transform)Instantiate(znak, point_traffic[i].position + new Vector3(0, -0.8f, 0), point_traffic[i].rotation);
             float correct = target.eulerAngles.y + line[i].localEulerAngles.y;
-            Vector3 line_esteq = target.eulerAngles;
-            line_esteq.y = correct;
-            target.eulerAngles = line_esteq;
+            Vector3 euler = target.eulerAngles;
+            euler.y = correct;
+            target.eulerAngles = euler;
             target.parent = _parent;
             traffic[i] = target;
             BoxCollider znak_collider = (BoxCollider)target.FindChild("collider").GetComponent(typeof(BoxCollider));
             // The collider children are kept so the first two signs can be linked to the others
             // after the loop.
-            target2[i] = target.FindChild("collider");
+            colliders[i] = target.FindChild("collider");
             if (i == 0)
             {
                 scale = _rb_script.motion_point1 * _rb_script.road_width * 2 / (_rb_script.motion_point1 + _rb_script.motion_point2) - 3;
-                float size_x = scale;
                 Vector3 size = znak_collider.size;
-                size.x = size_x;
+                size.x = scale;
                 znak_collider.size = size;
                 float center_x = scale / 2;
                 Vector3 center = znak_collider.center;
@@ -458,9 +451,8 @@ public class sc_rb_cross : MonoBehaviour
             if (i == 1)
             {
                 scale = _rb_script.motion_point2 * _rb_script.road_width * 2 / (_rb_script.motion_point1 + _rb_script.motion_point2) - 3;
-                float size_x = scale;
                 Vector3 size = znak_collider.size;
-                size.x = size_x;
+                size.x = scale;
                 znak_collider.size = size;
                 float center_x = scale / 2;
                 Vector3 center = znak_collider.center;
@@ -470,9 +462,8 @@ public class sc_rb_cross : MonoBehaviour
             if (i == 2)
             {
                 scale = _rb_script.motion_point2_1 * _rb_script.cross_width * 2 / (_rb_script.motion_point2_1 + _rb_script.motion_point2_2) - 3;
-                float size_x = scale;
                 Vector3 size = znak_collider.size;
-                size.x = size_x;
+                size.x = scale;
                 znak_collider.size = size;
                 float center_x = scale / 2;
                 Vector3 center = znak_collider.center;
@@ -482,9 +473,8 @@ public class sc_rb_cross : MonoBehaviour
             if (i == 3)
             {
                 scale = _rb_script.motion_point2_2 * _rb_script.cross_width * 2 / (_rb_script.motion_point2_1 + _rb_script.motion_point2_2) - 3;
-                float size_x = scale;
                 Vector3 size = znak_collider.size;
-                size.x = size_x;
+                size.x = scale;
                 znak_collider.size = size;
                 float center_x = scale / 2;
                 Vector3 center = znak_collider.center;
@@ -494,15 +484,15 @@ public class sc_rb_cross : MonoBehaviour
         }
         // Both main-road sign triggers get the side-road triggers: index 2 as collider1, and index
         // 3 as collider2 when it exists.
-        if (target2.Length > 2)
+        if (colliders.Length > 2)
         {
-            ((sc_rb_znak)target2[0].GetComponent(typeof(sc_rb_znak))).collider1 = target2[2];
-            ((sc_rb_znak)target2[1].GetComponent(typeof(sc_rb_znak))).collider1 = target2[2];
+            ((sc_rb_znak)colliders[0].GetComponent(typeof(sc_rb_znak))).collider1 = colliders[2];
+            ((sc_rb_znak)colliders[1].GetComponent(typeof(sc_rb_znak))).collider1 = colliders[2];
         }
-        if (target2.Length > 3)
+        if (colliders.Length > 3)
         {
-            ((sc_rb_znak)target2[0].GetComponent(typeof(sc_rb_znak))).collider2 = target2[3];
-            ((sc_rb_znak)target2[1].GetComponent(typeof(sc_rb_znak))).collider2 = target2[3];
+            ((sc_rb_znak)colliders[0].GetComponent(typeof(sc_rb_znak))).collider2 = colliders[3];
+            ((sc_rb_znak)colliders[1].GetComponent(typeof(sc_rb_znak))).collider2 = colliders[3];
         }
     }
     /// <summary>
@@ -511,7 +501,7 @@ public class sc_rb_cross : MonoBehaviour
     /// </summary>
     public virtual Vector3 RotPos(Vector3 _pos, float _rot, float _width)
     {
-        return new Vector3{ z = (float)(_pos.z + _width * System.Math.Sin(-_rot * 0.017453292519943295)), x = (float)(_pos.x + _width * System.Math.Cos(-_rot * 0.017453292519943295)), y = _pos.y };
+        return new Vector3{ z = (float)(_pos.z + _width * System.Math.Sin(-_rot * (System.Math.PI / 180))), x = (float)(_pos.x + _width * System.Math.Cos(-_rot * (System.Math.PI / 180))), y = _pos.y };
     }
     /// <summary>
     /// The lookup is by exact object name, so renaming that object stops all gizmo drawing.

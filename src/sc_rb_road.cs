@@ -19,10 +19,10 @@ public class sc_rb_road : MonoBehaviour
 		// gizmo draw until an object named RoadBuilder exists.
 		if(!road_builder)
 			FindRoadBuilder();
-		if(road_builder && road_builder.GetComponent(typeof(RoadBuilder)) && ((RoadBuilder)(object) road_builder.GetComponent(typeof(RoadBuilder))).draw)
+		if(road_builder && road_builder.GetComponent(typeof(RoadBuilder)) && ((RoadBuilder) road_builder.GetComponent(typeof(RoadBuilder))).draw)
 		{
 			
-			sc_rb_roadline rl =  (sc_rb_roadline)(object) GetComponent(typeof(sc_rb_roadline));
+			sc_rb_roadline rl =  (sc_rb_roadline) GetComponent(typeof(sc_rb_roadline));
 			Gizmos.color = Color.blue;
 			
 			// Each index of socket 0 is paired with the same index of socket 1, so socket 1 needs
@@ -32,7 +32,7 @@ public class sc_rb_road : MonoBehaviour
 			
 			// The sphere marks the segment midpoint, scale/2 units along local forward; for scale
 			// 20 it sits 10 units ahead of the origin.
-			Gizmos.DrawWireSphere(transform.TransformPoint(Vector3.forward * ((sc_rb_roadline) (object) GetComponent(typeof(sc_rb_roadline))).scale/2), 1);
+			Gizmos.DrawWireSphere(transform.TransformPoint(Vector3.forward * ((sc_rb_roadline) GetComponent(typeof(sc_rb_roadline))).scale/2), 1);
 			
 			Gizmos.color = Color.white;
 			
@@ -62,9 +62,9 @@ public class sc_rb_road : MonoBehaviour
 						Transform point2;
 						// The sc_rb_point component is fetched again on each check and each read,
 						// so every lane point must carry one or the cast fails.
-						for(; dir_a < ((sc_rb_point) (object) rl.road_line[0].motion[motion_a].point[point_a].GetComponent(typeof(sc_rb_point))).point.Count; dir_a++)
+						for(; dir_a < ((sc_rb_point) rl.road_line[0].motion[motion_a].point[point_a].GetComponent(typeof(sc_rb_point))).point.Count; dir_a++)
 						{
-							point2 = ((sc_rb_point) (object) rl.road_line[0].motion[motion_a].point[point_a].GetComponent(typeof(sc_rb_point))).point[dir_a];
+							point2 = ((sc_rb_point) rl.road_line[0].motion[motion_a].point[point_a].GetComponent(typeof(sc_rb_point))).point[dir_a];
 							
 							// if dir point exist
 							if(point && point2)
@@ -81,7 +81,7 @@ public class sc_rb_road : MonoBehaviour
 	
 	// получить размер из вне
 	public virtual void  GetWidth ( int _width,   int _scale){
-		sc_rb_roadline road = (sc_rb_roadline) (object) GetComponent(typeof(sc_rb_roadline));
+		sc_rb_roadline road = (sc_rb_roadline) GetComponent(typeof(sc_rb_roadline));
 		
 		for(int a = 0; a < point_right.Length; a++)
 		{
@@ -128,7 +128,7 @@ public class sc_rb_road : MonoBehaviour
 	// размещение точек для людей на дороге
 	public virtual void  GetManPointWidth ( int _width){
 		
-		sc_rb_roadline road = (sc_rb_roadline) (object) GetComponent(typeof(sc_rb_roadline));
+		sc_rb_roadline road = (sc_rb_roadline) GetComponent(typeof(sc_rb_roadline));
 		
 		// Needs at least two man points: index 0 goes to the left edge and index 1 to the right.
 		Vector3 vpos = road.point_man[0].localPosition;
@@ -145,9 +145,7 @@ public class sc_rb_road : MonoBehaviour
 	public virtual void  CreateMotion ( int _point_center,   int[] _point,   RoadBuilder _rb_script){
 		int motion_count = _point.Length;
 		
-		sc_rb_roadline road = (sc_rb_roadline) (object) GetComponent(typeof(sc_rb_roadline));
-		
-		float road_width = -road.width;
+		sc_rb_roadline road = (sc_rb_roadline) GetComponent(typeof(sc_rb_roadline));
 		
 		// point[a+1] holds the lane count of motions 0 to a and point[0] stays 0, so the inner
 		// loop reads the count of all the motions before this one.

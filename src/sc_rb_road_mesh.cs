@@ -17,9 +17,8 @@ public class sc_rb_road_mesh : MonoBehaviour
 		// Vertices are matched in the local space of the child named "road"; the method fails if
 		// that child or its MeshFilter is absent.
 		Transform mesh_transform = transform.FindChild("road");
-		Mesh mesh = ((MeshFilter) (object) mesh_transform.GetComponent(typeof(MeshFilter))).sharedMesh; // копируем из родительской сетки
+		Mesh mesh = ((MeshFilter) mesh_transform.GetComponent(typeof(MeshFilter))).sharedMesh; // копируем из родительской сетки
 		
-		ClassMeshVertices vertice_clear = new ClassMeshVertices();
 		Matrix4x4 matr = mesh_transform.worldToLocalMatrix; // трансформация точек, для сопоставления вершин с координатами привязаных точек
 		
 		// проебегаем по всем точкам и выявляем вершины, координаты которых находятся ближе всего к ним
@@ -49,17 +48,17 @@ public class sc_rb_road_mesh : MonoBehaviour
 	// Модификация сетки, в соответсвии с позициями точек на дороге
 	public virtual void  DiformVertices ( Transform _road){
 		Transform mesh_transform = transform.FindChild("road");
-		Mesh mesh = ((MeshFilter) (object) mesh_transform.GetComponent(typeof(MeshFilter))).sharedMesh; // копируем из родительской сетки
+		Mesh mesh = ((MeshFilter) mesh_transform.GetComponent(typeof(MeshFilter))).sharedMesh; // копируем из родительской сетки
 		
 		Matrix4x4 matr = mesh_transform.worldToLocalMatrix; // трансформация точек, для сопоставления вершин с координатами привязаных точек
 
-		Vector3[] vertices_mesh = ((MeshFilter) (object) mesh_transform.GetComponent(typeof(MeshFilter))).sharedMesh.vertices;
+		Vector3[] vertices_mesh = ((MeshFilter) mesh_transform.GetComponent(typeof(MeshFilter))).sharedMesh.vertices;
 		Vector3 v_temp = new Vector3();
 		
 		for(int a = 0; a < vertices.Length; a ++)
-		if(((sc_rb_roadline)(object) _road.GetComponent(typeof(sc_rb_roadline))).point[a]) // если точка заведена в массиве
+		if(((sc_rb_roadline) _road.GetComponent(typeof(sc_rb_roadline))).point[a]) // если точка заведена в массиве
 		{
-			v_temp = matr.MultiplyPoint(((sc_rb_roadline)(object) _road.GetComponent(typeof(sc_rb_roadline))).point[a].position);
+			v_temp = matr.MultiplyPoint(((sc_rb_roadline) _road.GetComponent(typeof(sc_rb_roadline))).point[a].position);
 
 			// Задаём позицию вершинам, привязанным к указанной точке
 			for(int b = 0; b < vertices[a].vertices.Count; b ++)
@@ -67,8 +66,8 @@ public class sc_rb_road_mesh : MonoBehaviour
 		}
 		// задаём позиции вершинам
 	
-		((MeshFilter) (object) mesh_transform.GetComponent(typeof(MeshFilter))).mesh.vertices = vertices_mesh;
-		((MeshFilter) (object) mesh_transform.GetComponent(typeof(MeshFilter))).mesh.RecalculateNormals();		
+		((MeshFilter) mesh_transform.GetComponent(typeof(MeshFilter))).mesh.vertices = vertices_mesh;
+		((MeshFilter) mesh_transform.GetComponent(typeof(MeshFilter))).mesh.RecalculateNormals();		
 	}	
 	
 	
@@ -76,7 +75,7 @@ public class sc_rb_road_mesh : MonoBehaviour
 	public virtual void  AplyMaterials ( Material[] _materials){
 		Transform mesh_transform = transform.FindChild("road");
 		
-		MeshRenderer r = (MeshRenderer) (object) mesh_transform.GetComponent(typeof(MeshRenderer));
+		MeshRenderer r = (MeshRenderer) mesh_transform.GetComponent(typeof(MeshRenderer));
 		
 		r.materials = _materials;
 	}

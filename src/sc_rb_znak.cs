@@ -61,22 +61,22 @@ public class sc_rb_znak : MonoBehaviour
 		if(collider1)
 		if(collider1.position.y != col_pos.x - 20)
 		{
-			Vector3 lol = collider1.position;
-			lol.y = col_pos.x - 20;
-			collider1.position = lol;
+			Vector3 pos = collider1.position;
+			pos.y = col_pos.x - 20;
+			collider1.position = pos;
 		}
 
 		if(collider2)
 		if(collider2.position.y != col_pos.y - 20)
 		{
-			Vector3 lol = collider2.position;
-			lol.y = col_pos.y - 20;
-			collider2.position = lol;
+			Vector3 pos = collider2.position;
+			pos.y = col_pos.y - 20;
+			collider2.position = pos;
 		}
 		
-		Vector3 lol2 = transform.position;
-		lol2.y = col_pos.z;
-		transform.position = lol2;
+		Vector3 self_pos = transform.position;
+		self_pos.y = col_pos.z;
+		transform.position = self_pos;
 	}
 	
 	// +1
@@ -84,23 +84,23 @@ public class sc_rb_znak : MonoBehaviour
 		if(collider1)
 		if(collider1.position.y != col_pos.x)
 		{
-			Vector3 lol = collider1.position;
-			lol.y = col_pos.x;
-			collider1.position = lol;
+			Vector3 pos = collider1.position;
+			pos.y = col_pos.x;
+			collider1.position = pos;
 		}
 
 		if(collider2)
 		if(collider2.position.y != col_pos.y)
 		{
-			Vector3 lol = collider2.position;
-			lol.y = col_pos.y;
-			collider2.position = lol;
+			Vector3 pos = collider2.position;
+			pos.y = col_pos.y;
+			collider2.position = pos;
 		}
 		
-		Vector3 lol2 = transform.position;
+		Vector3 self_pos = transform.position;
 		// While the colliders are up, this object drops 20 units; the two states swap.
-		lol2.y = col_pos.z - 20;
-		transform.position = lol2;
+		self_pos.y = col_pos.z - 20;
+		transform.position = self_pos;
 	}
 	
 	public virtual void  Main () {
