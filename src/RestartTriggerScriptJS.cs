@@ -10,16 +10,16 @@ public class RestartTriggerScriptJS : UnityEngine.MonoBehaviour
 	{
 		// collider_used stops both branches and later entries from scheduling the reload again.
 		if (collider != null && collider_used == false) {
-		UnityEngine.Transform obj_name = collider.transform;
+		UnityEngine.Transform entered = collider.transform;
 			// Checks the root so any child collider of a vehicle counts; the driver must carry
 			// sc_man with player set.
-			if (obj_name.root.GetComponent(typeof(sc_vehicle)) != null && (obj_name.root.GetComponent(typeof(sc_vehicle)) as sc_vehicle).driver != null && ((((obj_name.root.GetComponent(typeof(sc_vehicle)) as sc_vehicle).driver).GetComponent(typeof(sc_man)) as sc_man).player)) {
-				Invoke ("RestartLevel", (float)3);
+			if (entered.root.GetComponent(typeof(sc_vehicle)) != null && (entered.root.GetComponent(typeof(sc_vehicle)) as sc_vehicle).driver != null && ((((entered.root.GetComponent(typeof(sc_vehicle)) as sc_vehicle).driver).GetComponent(typeof(sc_man)) as sc_man).player)) {
+				Invoke ("RestartLevel", 3f);
 				collider_used = true;
 			}
 			// A player on foot is matched by the collider's own transform, not the root.
-			else if (obj_name.GetComponent(typeof(sc_man)) != null && (obj_name.GetComponent(typeof(sc_man)) as sc_man).player) {
-				Invoke ("RestartLevel", (float)3);
+			else if (entered.GetComponent(typeof(sc_man)) != null && (entered.GetComponent(typeof(sc_man)) as sc_man).player) {
+				Invoke ("RestartLevel", 3f);
 				collider_used = true;
 			}
 		}

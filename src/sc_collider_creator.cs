@@ -21,8 +21,8 @@ public class sc_collider_creator : MonoBehaviour {
 	public virtual void Start () {
 		canCreate = true;
 		if (point.boat)
-			transform.localScale = ((Vector3)(transform.localScale * 2));
-		if (!((bool)point.stop))
+			transform.localScale = transform.localScale * 2;
+		if (!point.stop)
 		{
 			// Points with traffic stretch the trigger to 12 units long, centred 3 units ahead, so
 			// a car coming along the road also blocks the spawn.
@@ -74,7 +74,7 @@ public class sc_collider_creator : MonoBehaviour {
 			}
 			Transform newVehicle = (Transform)Instantiate(vehicle, spawnPosition, transform.rotation);
 			var vehicleScript = (sc_vehicle)newVehicle.GetComponent(typeof(sc_vehicle));
-			if (!((bool)point.stop))
+			if (!point.stop)
 			{
 				// The speed limit varies by 20% either way around the area's limit: 50 gives 40 to
 				// 60, truncated to an int.
@@ -85,9 +85,9 @@ public class sc_collider_creator : MonoBehaviour {
 				// The node is advanced before the car faces it, so the car points at the node
 				// after the spawn node.
 				target = target.GetNextNode();
-				newVehicle.transform.forward = ((Vector3)(target.transform.position - newVehicle.transform.position)).normalized;
-				((RCCAICarController)(newVehicle.GetComponent(typeof(RCCAICarController)) as RCCAICarController)).TargetNode = target;
-				((RCCAICarController)(newVehicle.GetComponent(typeof(RCCAICarController)) as RCCAICarController)).target = target.transform;
+				newVehicle.transform.forward = (target.transform.position - newVehicle.transform.position).normalized;
+				(newVehicle.GetComponent(typeof(RCCAICarController)) as RCCAICarController).TargetNode = target;
+				(newVehicle.GetComponent(typeof(RCCAICarController)) as RCCAICarController).target = target.transform;
 				Transform driver = null;
 				// Index 0 of man_ob is the police driver; civilian drivers come from 1 onwards.
 				if (!vehicleScript.police)
@@ -100,9 +100,9 @@ public class sc_collider_creator : MonoBehaviour {
 				Vector3 driverPosition = driver.position;
 				driverPosition.y = hiddenHeight;
 				driver.position = driverPosition;
-				((sc_man)(driver.GetComponent(typeof(sc_man)) as sc_man)).SitVehicle(newVehicle, vehicleScript.place[0], false);
-				((sc_man)(driver.GetComponent(typeof(sc_man)) as sc_man)).game_sc = game_sc;
-				((sc_bot)(driver.GetComponent(typeof(sc_bot)) as sc_bot)).game_sc = game_sc;
+				(driver.GetComponent(typeof(sc_man)) as sc_man).SitVehicle(newVehicle, vehicleScript.place[0], false);
+				(driver.GetComponent(typeof(sc_man)) as sc_man).game_sc = game_sc;
+				(driver.GetComponent(typeof(sc_bot)) as sc_bot).game_sc = game_sc;
 			}
 			creator_sc.vehicle.Remove(transform);
 			GameObject.Destroy(gameObject);

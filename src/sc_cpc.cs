@@ -11,10 +11,10 @@ public class sc_cpc : MonoBehaviour {
 	}
 
 	public virtual void CreateCar () {
-		Transform carPrefab = info_sc.car_ob[(int)info_sc.man[4].car[Random.Range(0, info_sc.man[4].car.Count)]];
+		Transform carPrefab = info_sc.car_ob[info_sc.man[4].car[Random.Range(0, info_sc.man[4].car.Count)]];
 		Transform car = (Transform)Instantiate(carPrefab, transform.position, transform.rotation);
-		((sc_vehicle)(car.GetComponent(typeof(sc_vehicle)) as sc_vehicle)).game_sc = script_game;
-		((sc_vehicle_bot)(car.GetComponent(typeof(sc_vehicle_bot)) as sc_vehicle_bot)).game_sc = script_game;
+		(car.GetComponent(typeof(sc_vehicle)) as sc_vehicle).game_sc = script_game;
+		(car.GetComponent(typeof(sc_vehicle_bot)) as sc_vehicle_bot).game_sc = script_game;
 		GameObject.Destroy(gameObject);
 	}
 

@@ -12,12 +12,12 @@ if(objects_type.Length==transform.childCount)
 {
 for(int n=0;n<transform.childCount;n++)
 {
-Transform object1;
-object1 = Instantiate(objects[objects_type[n]],transform.GetChild(n).position,transform.GetChild(n).rotation);
-float posy=object1.position.y+0;
-Vector3 pos=object1.position;
+Transform spawned;
+spawned = Instantiate(objects[objects_type[n]],transform.GetChild(n).position,transform.GetChild(n).rotation);
+float posy=spawned.position.y+0;
+Vector3 pos=spawned.position;
 pos.y=posy;
-object1.position=pos;
+spawned.position=pos;
 }
 }
 }

@@ -40,26 +40,26 @@ public class sc_ragdoll : MonoBehaviour
         {
             {
                 // Only x and z follow the pelvis; the root keeps its own height.
-                Vector3 _1 = transform.position;
-                _1.x = BipPelvis.position.x;
-                transform.position = _1;
+                Vector3 pos = transform.position;
+                pos.x = BipPelvis.position.x;
+                transform.position = pos;
             }
             {
-                Vector3 _2 = transform.position;
-                _2.z = BipPelvis.position.z;
-                transform.position = _2;
+                Vector3 pos = transform.position;
+                pos.z = BipPelvis.position.z;
+                transform.position = pos;
             }
             {
                 // Pitch and roll are cleared and yaw kept, so the character stands upright facing
                 // its current heading.
-                Vector3 _3 = transform.eulerAngles;
-                _3.x = 0;
-                transform.eulerAngles = _3;
+                Vector3 angles = transform.eulerAngles;
+                angles.x = 0;
+                transform.eulerAngles = angles;
             }
             {
-                Vector3 _4 = transform.eulerAngles;
-                _4.z = 0;
-                transform.eulerAngles = _4;
+                Vector3 angles = transform.eulerAngles;
+                angles.z = 0;
+                transform.eulerAngles = angles;
             }
             // Control comes back before DeleteCom, which also destroys this component.
             ActivCom(true);
@@ -68,27 +68,27 @@ public class sc_ragdoll : MonoBehaviour
         }
     }
 
-    public virtual void ActivCom(bool _index)
+    public virtual void ActivCom(bool _enable)
     {
-        if ((bool)GetComponent(typeof(CapsuleCollider)))
+        if (GetComponent(typeof(CapsuleCollider)))
         {
-            ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).enabled = _index;
+            ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).enabled = _enable;
         }
-        if ((bool)GetComponent(typeof(Animator)))
+        if (GetComponent(typeof(Animator)))
         {
-            ((Animator)GetComponent(typeof(Animator))).enabled = _index;
+            ((Animator)GetComponent(typeof(Animator))).enabled = _enable;
         }
-        if ((bool)GetComponent(typeof(sc_man)))
+        if (GetComponent(typeof(sc_man)))
         {
-            ((sc_man)GetComponent(typeof(sc_man))).enabled = _index;
+            ((sc_man)GetComponent(typeof(sc_man))).enabled = _enable;
         }
         Rigidbody body = (Rigidbody)(GetComponent(typeof(Rigidbody)));
-        // Kinematic is only ever cleared here, whichever way _index goes.
+        // Kinematic is only ever cleared here, whichever way _enable goes.
         if (body.isKinematic)
         {
             body.isKinematic = false;
         }
-        if (_index) ((sc_man)(transform.GetComponent("sc_man"))).StandUp();
+        if (_enable) ((sc_man)(transform.GetComponent("sc_man"))).StandUp();
     }
 
     public virtual void Activate()
@@ -118,14 +118,14 @@ public class sc_ragdoll : MonoBehaviour
         for (int i = 0; i < components.Count; i++)
         {
             // Skips empty or already destroyed entries.
-            if ((bool)components[i])
+            if (components[i])
             {
                 Destroy(components[i]);
             }
         }
         for (int i = 0; i < rigid_body_com.Count; i++)
         {
-            if ((bool)rigid_body_com[i])
+            if (rigid_body_com[i])
             {
                 Destroy(rigid_body_com[i]);
             }

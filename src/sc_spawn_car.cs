@@ -174,13 +174,13 @@ public class sc_spawn_car : MonoBehaviour {
 			num = i;
 		} while(_num != 0 && num != i && PlayerPrefs.GetInt("car_" + num) == 0);
 		// Создаем следующую машину
-		int number_2 = PlayerPrefs.GetInt("car_" + num);
+		int shop_index = PlayerPrefs.GetInt("car_" + num);
 		// Если в нашем наборе есть транспорт, то создаем его
-		if(number_2 != 0 && !create) {
+		if(shop_index != 0 && !create) {
 			// машину создали
 			create = true;
 			// Создаем следующую машину
-			car = (Transform)Instantiate(info_sc.car_shop[number_2], transform.position, transform.rotation);
+			car = (Transform)Instantiate(info_sc.car_shop[shop_index], transform.position, transform.rotation);
 			// избегаем удаления
 			((sc_vehicle)car.GetComponent(typeof(sc_vehicle))).dellete = false;
 		}

@@ -29,7 +29,7 @@ namespace Hunger_Unity
 			Gizmos.color = Color.green;
 			if(null != near_point && 0 < near_point.Length)
 			{
-				for (int i = 0, iTI = near_point.Length; i < iTI; i++)
+				for (int i = 0; i < near_point.Length; i++)
 				{
 					if (near_point[i])
 					{

@@ -45,8 +45,7 @@ namespace Hunger_Unity
 			else if (bridge.localPosition.y > 15)
 			{
 				// The last step can overshoot 15; this snaps it back to exactly 15.
-				var topTarget = bridge;
-				topTarget.localPosition = new Vector3 (bridge.localPosition.x,15,bridge.localPosition.z);
+				bridge.localPosition = new Vector3 (bridge.localPosition.x,15,bridge.localPosition.z);
 			}
 			
 		}
@@ -62,8 +61,7 @@ namespace Hunger_Unity
 			else if (bridge.localPosition.y < 0)
 			{
 				// Snaps an overshoot below 0 back to exactly 0.
-				var bottomTarget = bridge;
-				bottomTarget.localPosition = new Vector3 (bridge.localPosition.x,0,bridge.localPosition.z);
+				bridge.localPosition = new Vector3 (bridge.localPosition.x,0,bridge.localPosition.z);
 			}
 			
 		}
