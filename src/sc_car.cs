@@ -263,7 +263,7 @@ public class sc_car : MonoBehaviour
                 }
                 if (item.front)
                 {
-                    item.transform_child.Rotate((Vector3.right * (this.speed / item.radius) * Time.deltaTime * 57.29578f));
+                    item.transform_child.Rotate((Vector3.right * (this.speed / item.radius) * Time.deltaTime * Mathf.Rad2Deg));
                     // Steering lessens with speed. At 20 m/s, max_steer 40 and full steer give
                     // about 40 / 1.015 / 2, roughly 19.7 degrees.
                     item.collider.steerAngle = (this.max_steer * this.vehicle_sc.steer / 1.015f / (1 + (this.GetComponent<Rigidbody>().velocity.magnitude / 20)));
