@@ -20,7 +20,7 @@ public class sc_spawn_car : MonoBehaviour {
 	private Transform car;
 	private Transform car_used;
 	private Transform player;
-	private int num;
+	private int slot;
 	private int price;
 	private int help_num;
 	private float timer;
@@ -33,7 +33,7 @@ public class sc_spawn_car : MonoBehaviour {
 	public virtual void Start () {
 		input_sc = (InputManager)GameObject.Find("MobileInput").GetComponent(typeof(InputManager));
 		//
-		num = 0;
+		slot = 0;
 	}
 	
 	public virtual void Update () {
@@ -85,7 +85,7 @@ public class sc_spawn_car : MonoBehaviour {
 			// Запускаем машину
 			if(((sc_man)player.GetComponent(typeof(sc_man))).doing == "sit_vehicle") {
 				create = false;
-				// num is unchanged and create was just cleared, so a fresh copy of the current
+				// slot is unchanged and create was just cleared, so a fresh copy of the current
 				// slot spawns on the pad. car now points at that copy, so DestroyCurrentCar no
 				// longer reaches the car driven away.
 				CreateCar (0);
@@ -153,28 +153,29 @@ public class sc_spawn_car : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Finds i, the highest slot below cars_max whose car_N value is non-zero, then wraps num into
-	/// 0..i. Example: car_0=3, car_1=0, car_2=7 gives i=2. Stepping +1 from 2 goes to 0, and
-	/// stepping -1 from 0 goes to 2. A step passes over empty slots: +1 from 0 goes to 2.
+	/// Finds last_slot, the highest slot below cars_max whose car_N value is non-zero, then wraps
+	/// slot into 0..last_slot. Example: car_0=3, car_1=0, car_2=7 gives last_slot=2. Stepping +1
+	/// from 2 goes to 0, and stepping -1 from 0 goes to 2. A step passes over empty slots: +1 from 0
+	/// goes to 2.
 	/// </summary>
-	public void  CreateCar (int _num){
+	public void  CreateCar (int _step){
 		// Определяем сколько всего предметов
-		int i = 0;
+		int last_slot = 0;
 		for(int number = 0; number < cars_max; number++) {
 			if(PlayerPrefs.GetInt("car_" + number) != 0)
-				i = number;
+				last_slot = number;
 		}
 		// меняем текущую позицию
 		do {
-		num += _num;
+		slot += _step;
 		// Корректируем если она выходит за пределы
-		if(num > i)
-			num = 0;
-		else if(num < 0)
-			num = i;
-		} while(_num != 0 && num != i && PlayerPrefs.GetInt("car_" + num) == 0);
+		if(slot > last_slot)
+			slot = 0;
+		else if(slot < 0)
+			slot = last_slot;
+		} while(_step != 0 && slot != last_slot && PlayerPrefs.GetInt("car_" + slot) == 0);
 		// Создаем следующую машину
-		int shop_index = PlayerPrefs.GetInt("car_" + num);
+		int shop_index = PlayerPrefs.GetInt("car_" + slot);
 		// Если в нашем наборе есть транспорт, то создаем его
 		if(shop_index != 0 && !create) {
 			// машину создали
