@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's object model (Object, GameObject, Component, Behaviour,
 // MonoBehaviour). The engine cannot run here and is not rebuilt: this is a plain stand-in with only
-// the members the project's scripts call, behaving as ../shared/ENGINE.md describes.
+// the members the project's scripts call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
